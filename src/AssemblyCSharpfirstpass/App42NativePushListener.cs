@@ -1,0 +1,11 @@
+namespace AssemblyCSharpfirstpass
+{	
+	public interface App42NativePushListener 
+	{		
+		void onDeviceToken(string regId);
+		
+		void onMessage(string message);
+		
+		void onError(string error);
+	}
+}

@@ -1,0 +1,3 @@
+namespace Facebook.Unity {
+    public delegate void HideUnityDelegate (bool isUnityShown);
+}

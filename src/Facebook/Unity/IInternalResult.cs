@@ -1,0 +1,5 @@
+namespace Facebook.Unity {
+    internal interface IInternalResult : IResult {
+        string CallbackId { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Facebook.Unity
+{
+    public interface ILoginResult : IResult
+    {
+        AccessToken AccessToken {
+            get;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Facebook.Unity {
+    public interface IShareResult : IResult {
+        string PostId { get; }
+    }
+}

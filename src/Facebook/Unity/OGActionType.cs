@@ -1,0 +1,7 @@
+namespace Facebook.Unity {
+    public enum OGActionType {
+        SEND,
+        ASKFOR,
+        TURN
+    }
+}

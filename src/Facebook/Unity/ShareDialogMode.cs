@@ -1,0 +1,8 @@
+namespace Facebook.Unity {
+    public enum ShareDialogMode {
+        AUTOMATIC,
+        NATIVE,
+        WEB,
+        FEED
+    }
+}

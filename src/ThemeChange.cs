@@ -1,0 +1,89 @@
+using UnityEngine;
+using System.Collections;
+
+using UnityEngine.UI;
+using constants;
+using SimpleJSON;
+
+public class ThemeChange : MonoBehaviour {
+	public Image themeImage,changedTheme;
+	public Sprite[] themesList;
+	private int i=0;
+	public GameObject themePanel;
+	public Text btnbuyorapplytext;
+	public void openThemePanel(){i=0; 
+		int status1=PlayerPrefs.GetInt (Constant.THEME_1_STATUS);
+		if (status1 == 1) {        
+			btnbuyorapplytext.text = "Apply";
+		} else {
+			btnbuyorapplytext.text = "Buy $10000";
+		}
+		themeImage.sprite=themesList[i];themePanel.SetActive(true);
+	}
+	public void selectTheme(int index){i=index;
+		if (index == 0) {
+			int status1=PlayerPrefs.GetInt (Constant.THEME_1_STATUS);
+			if (status1 == 1) {        
+				btnbuyorapplytext.text = "Apply";
+			} else {
+				btnbuyorapplytext.text = "Buy $10000";
+			}
+		}
+		if (index == 1) {
+			int status2=PlayerPrefs.GetInt (Constant.THEME_2_STATUS);
+			if (status2 == 1) {        
+				btnbuyorapplytext.text = "Apply";
+			} else {
+				btnbuyorapplytext.text = "Buy $10000";
+			}
+		}
+		if (index == 2) {
+			int status3=PlayerPrefs.GetInt (Constant.THEME_3_STATUS);
+			if (status3 == 1) {        
+				btnbuyorapplytext.text = "Apply";
+			} else {
+				btnbuyorapplytext.text = "Buy $10000";
+			}
+		}
+		themeImage.sprite=themesList[index];
+	}
+	public void purchaseAndApplyTheme(){if ((""+btnbuyorapplytext.text).ToLower ().Contains ("buy")) {
+			purchase ();
+
+		} else {
+			changedTheme.sprite=themesList[i];
+		}
+	}
+	void purchase(){
+		WWWForm form = new WWWForm();//here you create a new form connection
+		form.AddField("player_id",PlayerPrefs.GetString(Constant.FB_ID) );
+		form.AddField("coins",""+10000 );
+		WWW www = new WWW(WebConstantUrl.BUY_THEME,form);
+		StartCoroutine (purchasereply(www));
+	}
+	IEnumerator purchasereply(WWW www){
+		yield return www;
+		if (www.error == null) 
+		{ 
+			var response_code=(SimpleJSON.JObject) JSON.Parse(www.data);//we parse the data
+			Debug.Log("hmmm logged in"+www.text);//we send to the console the message we got from the server
+
+
+			int responsecode =int.Parse(""+(string)response_code["response_code"]);
+			if(responsecode==400)
+			{ 
+				changedTheme.sprite=themesList[i];
+				if (i == 0) {
+					PlayerPrefs.SetInt (Constant.THEME_1_STATUS, 1);
+				}
+				if (i == 1) {
+					PlayerPrefs.SetInt (Constant.THEME_2_STATUS, 1);
+				}
+				if (i == 2) {
+					PlayerPrefs.SetInt (Constant.THEME_3_STATUS, 1);
+				}
+				btnbuyorapplytext.text="Apply";
+			}
+		}
+	}
+}
