@@ -263,9 +263,11 @@ public class CardDistribution : MonoBehaviour {
     public void packed(String pack_id, String previous_player_id, String prev_status, String next_status)
     {
         int x = getPlayerPos(pack_id);
-        // packed indexes playerNameAndStatus by x directly, while seen uses x-1. Both use the same
-        // array.
-        playerNameAndStatus[x].text = "Packed";
+        // playerNameAndStatus is indexed for remote seats, as in seen.
+        if (x != 0)
+        {
+            playerNameAndStatus[x-1].text = "Packed";
+        }
         cardsGameObject[x].SetActive(false);
         packedPanel[x].SetActive(true);
         
@@ -544,9 +546,8 @@ public class CardDistribution : MonoBehaviour {
                 {
                     if (userId[temp].Equals(playerlist[u]))
                     {
-                        // Reading starts at index u, so player u's cards are taken from
-                        // playersCard[u], [u+1] and [u+2].
-                        int j = u;
+                        // players_cards holds three cards a player, so player u's cards start at u*3.
+                        int j = u * 3;
                         //show players card
                         for (int k = i * 3; k < (i * 3 + 3); k++)
                         {
@@ -778,7 +779,7 @@ public class CardDistribution : MonoBehaviour {
         {
             // The response is parsed as a new turn notice, the same as a pushed currentChance
             // message.
-            PushSample ps = new PushSample();
+            PushSample ps = FindObjectOfType<PushSample>();
             ps.currentChance("" + www.text);
         }
     }
@@ -975,6 +976,7 @@ public class CardDistribution : MonoBehaviour {
         }
 
         //count number of user id and sorted the array
+        NUMBER_OF_PLAYER = numberOfPlayer;
         myId = PlayerPrefs.GetString(Constant.FB_ID);
         // sortedUserId must run before posinsertedinGame, which expects userId[0] to be the local
         // player.
@@ -1935,7 +1937,7 @@ public class CardDistribution : MonoBehaviour {
                 giftAnim2[1].GetComponent<Image>().sprite = giftImages[gp];
                 giftAnim2[1].SetActive(true);
             }
-            if (receive_id_pos == 2)
+            if (receive_id_pos == 3)
             {
                 ga = 2;
                 ap = 2;
@@ -1976,7 +1978,7 @@ public class CardDistribution : MonoBehaviour {
             if (receive_id_pos == 4)
             {
                 ga = 3;
-                ap = 4;
+                ap = 3;
                 giftAnim3[3].GetComponent<Image>().sprite = giftImages[gp];
                 giftAnim3[3].SetActive(true);
             }

@@ -34,6 +34,7 @@ public class GuestUserLogin : MonoBehaviour {
 		string nameValue = name.text.ToString ();
 		playerName1.text = nameValue;
 		playerName2.text = nameValue;
+		CardDistribution.playersName[0] = nameValue;
 		succes.text = nameValue;
 		device = PlayerPrefs.GetString ("devicetoken");
 		type = PlayerPrefs.GetString ("devicetype");
@@ -68,6 +69,7 @@ public class GuestUserLogin : MonoBehaviour {
 				// The returned app_id is stored under the FB_ID key, so guests are later
 				// identified the same way as social sign-ins.
 				PlayerPrefs.SetString(constants.Constant.FB_ID, id);
+				CardDistribution.myCoinsAmount = int.Parse(""+response_code["coins"]);
 			}
 			
 		} 

@@ -68,7 +68,6 @@ public class TipToDealer : MonoBehaviour {
 		form.AddField("player_id",PlayerPrefs.GetString (Constant.FB_ID));
 		form.AddField("amount",amount);
 
-		CardDistribution.myCoinsAmount -=  amount;
 		coinsInPlayArea.text ="" +CardDistribution.myCoinsAmount;
 		coinsInGameSelectionArea.text ="" +CardDistribution.myCoinsAmount;
 
@@ -112,7 +111,7 @@ public class TipToDealer : MonoBehaviour {
 		form.AddField ("golds",""+5);
 		CardDistribution.goldAmount -=  5;
 		goldText.text = "" +CardDistribution.goldAmount;
-		WWW www = new WWW(WebConstantUrl.BUY_THEME,form);
+		WWW www = new WWW(WebConstantUrl.CUT_GOLDS,form);
 		CardDistribution.myCoinsAmount -= coins[index];
 
 		StartCoroutine(WaitForRequestforgold(www));

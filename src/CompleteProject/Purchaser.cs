@@ -85,7 +85,7 @@ namespace CompleteProject
             WWWForm wwwform = new WWWForm();
             wwwform.AddField("player_id", PlayerPrefs.GetString(Constant.FB_ID));
             wwwform.AddField("golds", "" + gold);
-            WWW www = new WWW(WebConstantUrl.ADD_COINS, wwwform);
+            WWW www = new WWW(WebConstantUrl.ADD_GOLDS, wwwform);
 
             StartCoroutine(WaitForRequestGold(www, gold));
         }
@@ -101,6 +101,7 @@ namespace CompleteProject
                 int responsecode = int.Parse("" + (string)response_code["response_code"]);
                 if (responsecode == 400)
                 {
+                    CardDistribution.goldAmount += coins;
                 }
             }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace constants {
 	public class WebConstantUrl
 	{
-		 public static string URL="http://cardgame.example/web_service/index.php?action=";
+		 public static string URL=System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://cardgame.example/web_service/index.php?action=";
 		public static string FB_LOGIN_URL=URL+"Autho&";
 		public static string GUEST_LOGIN_URL=URL+"Autho2&";
 		public static string GET_ACTIVE_TABLE=URL+"assign_table&";

@@ -1,0 +1,23 @@
+// Stand-in for the SimpleJSON reader that the scripts call: JSON.Parse gives a JObject whose string
+// indexer returns a member's value as text (null when missing), read through LitJson.
+using LitJson;
+
+namespace SimpleJSON
+{
+    public class JObject
+    {
+        readonly JsonData data;
+
+        internal JObject(JsonData data) { this.data = data; }
+
+        public string this[string key]
+        {
+            get { return data.IsObject && data.ContainsKey(key) && data[key] != null ? data[key].ToString() : null; }
+        }
+    }
+
+    public static class JSON
+    {
+        public static JObject Parse(string json) { return new JObject(JsonMapper.ToObject(json)); }
+    }
+}
