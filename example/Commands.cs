@@ -53,17 +53,22 @@ public static class Commands
         string value = words.Length > 1 ? words[1] : "";
         if (!Find(words[0], out MonoBehaviour script, out string name))
             return;
-        switch (script.GetType().GetField(name)?.GetValue(script))
+        try
         {
-            case InputField input: input.text = value; break;
-            case Text text: text.text = value; break;
-            case Toggle toggle: toggle.isOn = bool.Parse(value); break;
-            case Scrollbar bar: bar.value = float.Parse(value, CultureInfo.InvariantCulture); break;
-            default: Error("unknown field " + words[0]); break;
+            switch (script.GetType().GetField(name)?.GetValue(script))
+            {
+                case InputField input: input.text = value; break;
+                case Text text: text.text = value; break;
+                case Toggle toggle: toggle.isOn = bool.Parse(value); break;
+                case Scrollbar bar: bar.value = float.Parse(value, CultureInfo.InvariantCulture); break;
+                default: Error("unknown field " + words[0]); break;
+            }
         }
+        catch (FormatException) { Error("bad value " + value); }
     }
 
-    /// <summary>Calls a public method as a button would; the last text argument takes the rest of the line.</summary>
+    /// <summary>Calls a public method as a button would; a GameObject argument is named, and the last text
+    /// argument takes the rest of the line.</summary>
     static void Click(string rest)
     {
         string[] words = rest.Split(' ', 2);
@@ -78,13 +83,21 @@ public static class Commands
             if (values.Length != typed)
                 continue;
             int next = 0;
-            object[] args = parameters.Select(p => p.ParameterType == typeof(Texture2D)
-                ? new Texture2D(128, 128) { name = "texture" }
-                : Convert.ChangeType(values[next++], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+            object Arg(Type type)
+            {
+                if (type == typeof(Texture2D))
+                    return new Texture2D(128, 128) { name = "texture" };
+                string value = values[next++];
+                return type == typeof(GameObject) ? Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).LastOrDefault(g => g.name == value)
+                    : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+            }
+            object[] args;
+            try { args = parameters.Select(p => Arg(p.ParameterType)).ToArray(); }
+            catch (FormatException) { break; }
             PlayerLoop.Guard(() => method.Invoke(script, args));
             return;
         }
-        Error("unknown method " + words[0]);
+        Error("unknown method or arguments " + rest);
     }
 
     /// <summary>Taps the Button on the GameObject of that name (the newest, where rows share a name).</summary>

@@ -17,8 +17,7 @@ public class JobTests : Table
         string page = check.GetHtmlFromUri(server.url + "unknown&");
         Assert.Equal(80, page.Length);
         Assert.StartsWith("{\"response_code\":404}", page);
-        server.Stop();
-        Assert.Equal("", check.GetHtmlFromUri(server.url));
+        Assert.Equal("", check.GetHtmlFromUri("http://localhost:0/"));
     }
 
     [Fact]
@@ -471,8 +470,6 @@ public class JobTests : Table
         Assert.False(Get<GameSelectionLisener>().gameSelection.activeSelf);
         Assert.False(Get<Chancepanellistener>().chanceGameObject.activeSelf);
         Assert.False(Get<PlayNow>().switchTablePanel.activeSelf);
-        var stack = Get<StackForGameObject>();
-        stack.pushGameObject(stack.toast);
-        stack.popGameObject();
+        Run("click StackForGameObject.pushGameObject StackForGameObject.toast", "click StackForGameObject.popGameObject");
     }
 }

@@ -1,0 +1,159 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+public class RuleTests : Table
+{
+    static string Push(int type, string fields) { return "push {\"notification_type\":" + type + "," + fields + "}"; }
+
+    [Fact]
+    public void BootTierKeepsItsValueAtTheNineteenthStep()
+    {
+        var play = Get<PlayNow>();
+        Run("click PlayNow.showPrivatePanel", "set PlayNow.scroll 0.9", "click PlayNow.scrollValueChanged");
+        Assert.Equal("Boot Amount:200000", play.bootAmountText.text);
+        Run("set PlayNow.scroll 0.96", "click PlayNow.scrollValueChanged");
+        Assert.Equal("Boot Amount:200000", play.bootAmountText.text);
+        Run("set PlayNow.scroll 1", "click PlayNow.scrollValueChanged");
+        Assert.Equal("Max Bet:64000000", play.maxBitText.text);
+    }
+
+    [Fact]
+    public void TournamentTierFourKeepsThePreviousTableStake()
+    {
+        SignIn();
+        Run("click PlayNow.showTournamentPanel", "set PlayNow.scrollTournament 0.8", "click PlayNow.scrollValueChangedOnTournment",
+            "set PlayNow.scrollTournament 0.2", "click PlayNow.scrollValueChangedOnTournment", "click PlayNow.tournamentPlay");
+        Assert.Equal("Buy In:10000", Get<PlayNow>().buyInText.text);
+        Assert.Equal("400", Requests("start_tounamint")[0]["entry_fee"]);
+        Assert.Equal("500", Requests("start_tounamint")[0]["current_rs"]);
+    }
+
+    [Fact]
+    public void SeatsAreLaidOutFromMySeatWhenTheServersSeatsWrapRound()
+    {
+        SignIn();
+        var cd = Get<CardDistribution>();
+        Run(Push(1, Seating("vir1,0,0,guest1,vir2")));
+        Assert.Equal(new[] { "guest1", "vir2", "vir1" }, cd.userId);
+        Assert.Equal(new[] { 1, 1, 1, 0, 0 }, cd.boolPosition);
+        Run(Push(1, Seating("0,vir1,0,guest1,0")));
+        Assert.Equal(new[] { 1, 0, 0, 1, 0 }, cd.boolPosition);
+        Assert.Equal(3, cd.getPlayerPos("vir1"));
+        Assert.Equal(0, cd.getPlayerPos("nobody"));
+        Assert.True(cd.playersInviteButtonforPlay[1].activeSelf && cd.userImages[2].activeSelf);
+    }
+
+    [Fact]
+    public void StakeDoublesOnceATurnWithinTheMaxBetAndTheCoins()
+    {
+        PlayNow();
+        Deal();
+        Run("click CardDistribution.minusChallAmount");
+        Assert.Equal(10, CardDistribution.challAmount);
+        CardDistribution.challAmount = 1280;
+        Run("click CardDistribution.plusChallAmount");
+        Assert.Equal(1280, CardDistribution.challAmount);
+        CardDistribution.challAmount = 640;
+        CardDistribution.myCoinsAmount = 1280;
+        Run("click CardDistribution.plusChallAmount");
+        Assert.Equal(640, CardDistribution.challAmount);
+        CardDistribution.myCoinsAmount = 100000;
+        Run("click CardDistribution.plusChallAmount", "click CardDistribution.plusChallAmount");
+        Assert.Equal(1280, CardDistribution.challAmount);
+        Run("click CardDistribution.minusChallAmount");
+        Assert.Equal("640", Get<CardDistribution>().coinsChallAmountText.text);
+    }
+
+    [Fact]
+    public void HighLimitTableDoublesOnEveryPressAndShowsNoLimit()
+    {
+        SignIn();
+        Run("click PlayNow.playNow high", "wait 4");
+        Deal();
+        var cd = Get<CardDistribution>();
+        Assert.Equal("normal", Requests("assign_table")[0]["table_type"]);
+        Assert.Equal("No Limit", cd.maxBootLimitText.text);
+        CardDistribution.challAmount = 1000;
+        Run("click CardDistribution.plusChallAmount", "click CardDistribution.plusChallAmount");
+        Assert.Equal(4000, CardDistribution.challAmount);
+        Run("click PlayAreaButtonManager.activePlayerInfoPanel 1");
+        Assert.Equal("Retrieving Coins....", Get<PlayAreaButtonManager>().coins.text);
+    }
+
+    [Fact]
+    public void VariationTableAsksForTheVariationInsteadOfTheDeal()
+    {
+        SignIn();
+        Run("click PlayNow.playNow variation", "wait 4");
+        Assert.Equal("variation", Requests("assign_table")[0]["table_type"]);
+        Assert.Single(Requests("variation"));
+        Assert.Empty(Requests("distribute_card"));
+    }
+
+    [Fact]
+    public void RefusedRepliesKeepTheNamePanelLogOutOrKeepThePlaceholder()
+    {
+        var login = Get<GuestUserLogin>();
+        login.guestNamePanelGameObject.SetActive(true);
+        SignIn("");
+        Assert.True(login.guestNamePanelGameObject.activeSelf);
+        Assert.False(login.gameSelectionGameObject.activeSelf);
+        Assert.Equal("", PlayerPrefs.GetString("fbid"));
+        Run("click PlayNow.playNow normal");
+        Assert.True(Get<Setting>().fbLoginPanel.activeSelf);
+        Assert.False(Get<PlayNow>().playAreaGameObject.activeSelf);
+        Run("click PlayAreaButtonManager.activePlayerInfoPanel 3");
+        Assert.Equal("Retrieving Coins...", Get<PlayAreaButtonManager>().coins.text);
+    }
+
+    [Fact]
+    public void BackKeyClosesTheTopmostPanelInTheCodesOrder()
+    {
+        var manager = Get<PlayAreaButtonManager>();
+        Run("click TipToDealer.showChangeDealerPanel", "click Learn.LearnGamePanelActive", "click PlayAreaButtonManager.purchaseButtonClick", "click PlayAreaButtonManager.tableinfoButtonClick");
+        Run("key escape");
+        Assert.False(manager.dealerChangePanel.activeSelf);
+        Assert.True(manager.learnPanel.activeSelf);
+        Run("key escape");
+        Assert.False(manager.learnPanel.activeSelf);
+        Assert.True(manager.coinsPurchaseGameObject.activeSelf);
+        Run("key escape", "key escape");
+        Assert.False(manager.coinsPurchaseGameObject.activeSelf || manager.tableInfoGameObject.activeSelf);
+        manager.guestLoginPanel.SetActive(true);
+        Run("key escape");
+        Assert.True(manager.exitGame.activeSelf && !manager.guestLoginPanel.activeSelf);
+        Assert.False(PlayerLoop.quit);
+    }
+
+    [Fact]
+    public void GiftsBetweenRemoteSeatsAnimateAndReachTheReceiversButton()
+    {
+        PlayNow();
+        var cd = Get<CardDistribution>();
+        Run(Push(1, Seating("guest1,vir1,vir2,vir3,vir4")));
+        Run(Push(22, "\"sender_id\":\"vir2\",\"reciver_id\":\"vir3\",\"gift_id\":1"));
+        Assert.True(cd.giftAnim2[2].activeSelf);
+        Run(Push(22, "\"sender_id\":\"vir3\",\"reciver_id\":\"vir4\",\"gift_id\":2"));
+        Assert.True(cd.giftAnim3[3].activeSelf);
+        Run("wait 2");
+        Assert.False(cd.giftAnim3[3].activeSelf);
+        Assert.Same(cd.giftImages[0], cd.giftButtons[3].GetComponent<Image>().sprite);
+        Assert.Same(cd.giftImages[1], cd.giftButtons[4].GetComponent<Image>().sprite);
+    }
+
+    [Fact]
+    public void PackedAtTheLastSeatOrMineLabelsThatSeat()
+    {
+        PlayNow();
+        Deal("guest1,vir1,vir2,vir3,vir4");
+        var cd = Get<CardDistribution>();
+        Run(Push(5, "\"player_id\":\"vir4\",\"me_prev_id\":\"vir3\",\"me_prev_status\":\"Blind\",\"me_next_status\":\"Blind\""));
+        Assert.Equal("Packed", cd.playerNameAndStatus[3].text);
+        Assert.True(cd.packedPanel[4].activeSelf);
+        Run(Push(5, "\"player_id\":\"guest1\",\"me_prev_id\":\"vir4\",\"me_prev_status\":\"Blind\",\"me_next_status\":\"Blind\""));
+        Assert.True(cd.packedPanel[0].activeSelf && !cd.cardsGameObject[0].activeSelf);
+        Assert.Equal("Blind", cd.playerNameAndStatus[0].text);
+    }
+}
