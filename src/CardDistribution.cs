@@ -978,6 +978,8 @@ public class CardDistribution : MonoBehaviour {
         //count number of user id and sorted the array
         NUMBER_OF_PLAYER = numberOfPlayer;
         myId = PlayerPrefs.GetString(Constant.FB_ID);
+        PlayerData.setId(0, myId);
+        PlayerData.setName(0, playersName[0]);
         // sortedUserId must run before posinsertedinGame, which expects userId[0] to be the local
         // player.
         sortedUserId(userId, playerPos);

@@ -224,7 +224,7 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 		if(requested_id.Equals(cd.userId[0]))
 		{
 			string name = cd.getName(requested_id);
-			SideShowAcceptReject sideShowScr = new SideShowAcceptReject();
+			SideShowAcceptReject sideShowScr = FindObjectOfType<SideShowAcceptReject>();
 			sideShowScr.setid(request_id,requested_id);
 			sideShowPanel.SetActive(true);
 			sideShowNameonacceptpanel.text= string.Empty + name +" has side show request ";

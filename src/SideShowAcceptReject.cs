@@ -19,10 +19,11 @@ public class SideShowAcceptReject : MonoBehaviour
     {
         request_id = requestid;
         requested_id = requestedid;
-        deactiveAcceptRejectPanel();
+        StartCoroutine(deactiveAcceptRejectPanel());
     }
     public void acceptRequest()
     {
+        StopAllCoroutines();
         message.text = "Accept request_id=" + request_id + "  requested_id=" + requested_id + "Table id=" +CardDistribution.table_Id;
         WWWForm wwwform = new WWWForm();
         wwwform.AddField("request_id", request_id);
@@ -36,6 +37,7 @@ public class SideShowAcceptReject : MonoBehaviour
     }
     public void rejectRequest()
     {
+        StopAllCoroutines();
         WWWForm wwwform = new WWWForm();
         wwwform.AddField("request_id", request_id);
         wwwform.AddField("requested_id", requested_id);

@@ -7,8 +7,6 @@ using Xunit;
 /// <summary>One test a job of shared/JOBS.md, started as the player starts it.</summary>
 public class JobTests : Table
 {
-    static string Push(int type, string fields) { return "push {\"notification_type\":" + type + "," + fields + "}"; }
-
     [Fact]
     public void ConnectivityCheckShowsNoInternetAndReadsTheStartOfAPage()
     {
@@ -283,6 +281,8 @@ public class JobTests : Table
         PlayNow();
         var manager = Get<PlayAreaButtonManager>();
         Run("click PlayAreaButtonManager.activePlayerInfoPanel 0");
+        Assert.Equal("Alice", manager.playerName.text);
+        Assert.Equal("100000", manager.coins.text);
         Assert.True(manager.highestCoinsText.activeSelf);
         Assert.Equal("Hands Won: 0", manager.totalHndsWonText.GetComponent<UnityEngine.UI.Text>().text);
         Run("click PlayAreaButtonManager.activePlayerInfoPanel 1");

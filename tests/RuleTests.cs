@@ -5,8 +5,6 @@ using Xunit;
 /// <summary>The rules, branches and error paths that the jobs rest on.</summary>
 public class RuleTests : Table
 {
-    static string Push(int type, string fields) { return "push {\"notification_type\":" + type + "," + fields + "}"; }
-
     [Fact]
     public void BootTierKeepsItsValueAtTheNineteenthStep()
     {
@@ -155,5 +153,19 @@ public class RuleTests : Table
         Run(Push(5, "\"player_id\":\"guest1\",\"me_prev_id\":\"vir4\",\"me_prev_status\":\"Blind\",\"me_next_status\":\"Blind\""));
         Assert.True(cd.packedPanel[0].activeSelf && !cd.cardsGameObject[0].activeSelf);
         Assert.Equal("Blind", cd.playerNameAndStatus[0].text);
+    }
+
+    [Fact]
+    public void UnansweredSideShowRequestIsRejectedAfterTenSeconds()
+    {
+        PlayNow();
+        Deal();
+        Run(Push(9, "\"request_id\":\"vir1\",\"requested_id\":\"guest1\""), "click SideShowAcceptReject.acceptRequest", "wait 10");
+        Assert.Single(Requests("accept_slide_show"));
+        Run(Push(9, "\"request_id\":\"vir1\",\"requested_id\":\"guest1\""), "wait 9.5");
+        Assert.True(Get<SideShowAcceptReject>().sideShowPanel.activeSelf);
+        Run("wait 0.5");
+        Assert.False(Get<SideShowAcceptReject>().sideShowPanel.activeSelf);
+        Assert.Equal("2", Requests("accept_slide_show")[1]["status"]);
     }
 }

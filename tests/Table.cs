@@ -83,15 +83,17 @@ public abstract class Table : IDisposable
         Run("click PlayNow.playNow normal", "wait 4");
     }
 
-    protected static string Seating(string players, string more = "")
+    protected static string Push(int type, string fields) { return "push {\"notification_type\":" + type + "," + fields + "}"; }
+
+    protected static string Seating(string players)
     {
         string[] ids = players.Split(',');
-        return "\"table_id\":\"1\",\"no_of_player\":" + ids.Count(i => i != "0") + ",\"player_list\":[\"" + string.Join("\",\"", ids) + "\"]" + more;
+        return "\"table_id\":\"1\",\"no_of_player\":" + ids.Count(i => i != "0") + ",\"player_list\":[\"" + string.Join("\",\"", ids) + "\"]";
     }
 
-    /// <summary>Push 4: boot collected, cards dealt, first turn to first (the local player by default).</summary>
-    protected static void Deal(string players = "guest1,vir1,0,0,0", string first = "guest1", string status = "Blind")
+    /// <summary>Push 4: boot collected, cards dealt, first turn to Alice.</summary>
+    protected static void Deal(string players = "guest1,vir1,0,0,0")
     {
-        Run("push {\"notification_type\":4," + Seating(players) + ",\"current_chance\":\"" + first + "\",\"status\":\"" + status + "\",\"current_rs\":10,\"table_value\":20}", "wait 5");
+        Run(Push(4, Seating(players) + ",\"current_chance\":\"guest1\",\"status\":\"Blind\",\"current_rs\":10,\"table_value\":20"), "wait 5");
     }
 }

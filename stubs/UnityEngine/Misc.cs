@@ -35,11 +35,7 @@ namespace UnityEngine
         public static int Range(int min, int max) { return generator.Next(min, max); }
     }
 
-    public struct Vector2
-    {
-        public float x, y;
-        public Vector2(float x, float y) { this.x = x; this.y = y; }
-    }
+    public struct Vector2 { }
 
     public struct Vector3
     {
@@ -49,24 +45,20 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x, y, width, height;
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(float x, float y, float width, float height) { }
     }
 
     public class Texture2D : Object
     {
-        public int width { get; }
-        public int height { get; }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
+    /// <summary>A sprite made from a texture shows under the texture's name.</summary>
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, name = texture?.name ?? "" };
+            return new Sprite { name = texture?.name ?? "" };
         }
     }
 }

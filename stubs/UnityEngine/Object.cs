@@ -16,8 +16,6 @@ namespace UnityEngine
         string objectName = "";
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
-        public override string ToString() { return name; }
-
         /// <summary>Clones a GameObject with its children and components; references that pointed
         /// inside the original point at the matching clone.</summary>
         public static T Instantiate<T>(T original) where T : Object
@@ -69,8 +67,6 @@ namespace UnityEngine
         internal bool active;
         internal readonly List<Component> components = new List<Component>();
         public Transform transform { get; }
-
-        public GameObject() : this("GameObject") { }
 
         public GameObject(string name)
         {
@@ -131,8 +127,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-
-        public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
 
         internal virtual Component Copy() { return (Component)MemberwiseClone(); }
     }

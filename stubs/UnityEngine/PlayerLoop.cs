@@ -36,7 +36,7 @@ namespace UnityEngine
         static List<MonoBehaviour> notStarted = new List<MonoBehaviour>();
         static List<Coroutine> coroutines = new List<Coroutine>();
 
-        internal static double time { get { return frames * (double)frameTime; } }
+        internal static double time { get { return frames / 50.0; } }
 
         internal static void Show(string line) { output?.WriteLine(line.Replace("\n", "\\n")); }
 
@@ -135,7 +135,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return PlayerLoop.frameTime; } }
-        public static float time { get { return (float)PlayerLoop.time; } }
     }
 
     public static class Input

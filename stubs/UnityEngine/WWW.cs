@@ -31,7 +31,6 @@ namespace UnityEngine
             request = client.PostAsync(url, new FormUrlEncodedContent(form.fields));
         }
 
-        public bool isDone { get { return request.IsCompleted; } }
         public string text { get { Wait(); return body; } }
         public string data { get { return text; } }
         /// <summary>Null on a 2xx reply, else what failed.</summary>
