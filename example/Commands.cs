@@ -93,7 +93,7 @@ public static class Commands
             }
             object[] args;
             try { args = parameters.Select(p => Arg(p.ParameterType)).ToArray(); }
-            catch (FormatException) { break; }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException) { break; }
             PlayerLoop.Guard(() => method.Invoke(script, args));
             return;
         }

@@ -9,8 +9,8 @@ using Object = UnityEngine.Object;
 
 /// <summary>
 /// The scene, built in code as the engine would load it: one GameObject per script in src/, a blank
-/// object for every empty engine-object field (shared by field name and type), and the links the
-/// scripts follow with GetComponent.
+/// object for every empty engine-object field (shared by field name and type, or joined where scripts
+/// name one object differently), and the links the scripts follow with GetComponent.
 /// </summary>
 public static class Scene
 {
@@ -24,6 +24,19 @@ public static class Scene
         { "cardDistribution", "CardDistribution" }, { "cardDist", "CardDistribution" }, { "cardDisClass", "CardDistribution" }, { "carddist", "CardDistribution" },
         { "setting", "Setting" }, { "playButtonManager", "PlayAreaButtonManager" }, { "playAreaManager", "PlayAreaButtonManager" },
         { "seeCard", "SeeCard" }, { "inviteFriendToPlayButton", "SampleButtonScript" }, { "ladderboardListButton", "SampleButtonScript" },
+    };
+
+    /// <summary>Fields that name one object differently, each with the field name it shares, as a scene
+    /// file wires them; Setting.image, the sound icon, is not the avatar.</summary>
+    static readonly Dictionary<string, string> joins = new Dictionary<string, string>
+    {
+        { "PlayAreaButtonManager.playArea", "playAreaGameObject" }, { "PlayAreaButtonManager.exitGame", "gameSelectionGameObject" },
+        { "Setting.gameSelectionPanel", "gameSelectionGameObject" }, { "GameSelectionLisener.gameSelection", "gameSelectionGameObject" },
+        { "Setting.fbLoginPanel", "fbLoginGameObject" }, { "PlayNow.fbLogin", "fbLoginGameObject" }, { "GuestUserLogin.guestNamePanelGameObject", "guestLoginPanel" },
+        { "PlayNow.tournamentPanel", "tournament" }, { "PlayNow.privatePanel", "privateTableCreatePanel" }, { "ThemeChange.themePanel", "themeChangePanel" },
+        { "SendGift.sendGiftPanel", "giftPanel" }, { "Chatting.messagePanel", "messageChatPanel" }, { "Setting.settingPanel", "settingPanelOnGameSelection" },
+        { "PlayAreaButtonManager.MyCoinstextInGamePlay", "myCoinsText" }, { "TipToDealer.coinsInPlayArea", "myCoinsText" },
+        { "TipToDealer.coinsInGameSelectionArea", "myCoinsTextOnGameSelection" }, { "CardDistribution.ChancePanel", "chanceGameObject" }, { "Setting.image", "soundIcon" },
     };
 
     public static T Get<T>() where T : MonoBehaviour { return (T)scripts[typeof(T).Name]; }
@@ -52,6 +65,12 @@ public static class Scene
 
         var chat = (Chatting)scripts["Chatting"];
         chat.chatText = chat.inp.textComponent;
+        // My seat's cards, bar and pack panel are the first of the table's.
+        var table = (CardDistribution)scripts["CardDistribution"];
+        var see = (SeeCard)scripts["SeeCard"];
+        see.cards = table.cardsGameObject[0];
+        see.progressBar = table.loadingBar[0].gameObject;
+        see.packPanel = table.packedPanel[0];
         PlayerLoop.output = output;
     }
 
@@ -75,7 +94,7 @@ public static class Scene
         Type element = type.IsArray ? type.GetElementType() : type;
         if (!engineTypes.Contains(element))
             return type.IsArray ? Array.CreateInstance(element, 0) : type.IsGenericType ? Activator.CreateInstance(type) : null;
-        string key = field.Name.ToLowerInvariant() + " " + type.Name;
+        string key = (joins.TryGetValue(owner + "." + field.Name, out string joined) ? joined : field.Name).ToLowerInvariant() + " " + type.Name;
         if (!shared.TryGetValue(key, out object value))
         {
             string name = owner + "." + field.Name;

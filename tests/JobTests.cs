@@ -245,6 +245,7 @@ public class JobTests : Table
         Run("wait 33");
         Assert.Equal("guest1", Requests("check_next").Single()["prev_player"]);
         Assert.Equal(1, Get<CardDistribution>().currentChancePlayerpos);
+        Assert.Equal(20, CardDistribution.tableValue);
     }
 
     [Fact]
@@ -462,13 +463,15 @@ public class JobTests : Table
         var learn = Get<Learn>();
         Run("click Learn.LearnGamePanelActive", "click Learn.learnGame 1");
         Assert.True(learn.LearnPanel.activeSelf && learn.variationGame.activeSelf && !learn.basicGame.activeSelf);
-        Get<GameSelectionLisener>().gameSelection.SetActive(true);
-        Get<Chancepanellistener>().chanceGameObject.SetActive(true);
+        SignIn();
+        Run("click GameSelectionLisener.playNow");
+        Assert.False(Get<GuestUserLogin>().gameSelectionGameObject.activeSelf);
+        Run("click PlayNow.playNow normal", "wait 4");
+        Deal();
+        Run("click Chancepanellistener.chall");
+        Assert.False(Get<CardDistribution>().ChancePanel.activeSelf);
         Get<PlayNow>().switchTablePanel.SetActive(true);
-        Run("click GameSelectionLisener.playNow", "click Chancepanellistener.chall", "click PlayNow.hideSwitchTable",
-            "click PlayScreenButtonclickFunction.plusCoins", "click PlayScreenButtonclickFunction.minusCoins");
-        Assert.False(Get<GameSelectionLisener>().gameSelection.activeSelf);
-        Assert.False(Get<Chancepanellistener>().chanceGameObject.activeSelf);
+        Run("click PlayNow.hideSwitchTable", "click PlayScreenButtonclickFunction.plusCoins", "click PlayScreenButtonclickFunction.minusCoins");
         Assert.False(Get<PlayNow>().switchTablePanel.activeSelf);
         Run("click StackForGameObject.pushGameObject StackForGameObject.toast", "click StackForGameObject.popGameObject");
     }

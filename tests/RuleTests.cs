@@ -126,6 +126,20 @@ public class RuleTests : Table
     }
 
     [Fact]
+    public void BackKeyClosesAPanelAnotherScriptOpenedAndLeavingShowsTheGameSelection()
+    {
+        SignIn();
+        var play = Get<PlayNow>();
+        Run("click PlayNow.showPrivatePanel", "key escape");
+        Assert.False(play.privatePanel.activeSelf || Get<PlayAreaButtonManager>().backToHome.activeSelf);
+        Run("click Setting.settingPanelActive", "key escape");
+        Assert.False(Get<Setting>().settingPanel.activeSelf);
+        Run("click PlayNow.playNow normal", "wait 1", "click PlayAreaButtonManager.backToHomePanel");
+        Assert.False(play.playAreaGameObject.activeSelf);
+        Assert.True(Get<GuestUserLogin>().gameSelectionGameObject.activeSelf);
+    }
+
+    [Fact]
     public void GiftsBetweenRemoteSeatsAnimateAndReachTheReceiversButton()
     {
         PlayNow();

@@ -179,6 +179,7 @@ namespace GameServer
                         return Code(401);
                     List<int> cards = Enumerable.Range(1, 52).OrderBy(c => deck.Next()).ToList();
                     table.cards.Clear();
+                    table.pot = table.boot * table.seated.Count();
                     foreach (string id in table.seated)
                     {
                         table.cards[id] = cards.Take(3).ToArray();
