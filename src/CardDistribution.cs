@@ -334,7 +334,6 @@ public class CardDistribution : MonoBehaviour {
             current_chance_player_id = id;
             isPlus = false;  //set for bet button
             BootPanelGameObject.SetActive(false);
-            coinsChallAmountText.text = " " + challAmount; // set coins amount
             ChancePanel.SetActive(true);
             if (seenStatus == 1)
             {//seen
@@ -348,6 +347,7 @@ public class CardDistribution : MonoBehaviour {
             {//blind
                 challText.text = "Blind";
             }
+            coinsChallAmountText.text = " " + challAmount; // set coins amount
             // If the local player cannot cover the stake, it returns to the home panel.
             if (myCoinsAmount < challAmount)
             {
@@ -563,8 +563,8 @@ public class CardDistribution : MonoBehaviour {
         coinsOnTableGo.SetActive(false);
         int winner_player_pos = getPlayerPos(winner_id);
         
-        // Local win. The hands-won count always goes up. Max pot, coin total and highest chips
-        // change only when this pot beats the stored max pot.
+        // Local win. The hands-won count goes up and the pot is added to the coins; max pot and
+        // highest chips keep the largest values seen.
         if (winner_player_pos == 0)
         {
             int totalHandsWon = PlayerPrefs.GetInt(Constant.TOTAL_HANDS_WON);
@@ -573,11 +573,11 @@ public class CardDistribution : MonoBehaviour {
             if(PlayerPrefs.GetInt(Constant.MAX_POT_WIN) < table_value)
             {
                 PlayerPrefs.SetInt(Constant.MAX_POT_WIN, table_value);
-                myCoinsAmount = myCoinsAmount + table_value;
-                if (PlayerPrefs.GetInt(Constant.HIGHEST_CHIPS) < myCoinsAmount)
-                {
-                    PlayerPrefs.SetInt(Constant.HIGHEST_CHIPS, myCoinsAmount);
-                }
+            }
+            myCoinsAmount = myCoinsAmount + table_value;
+            if (PlayerPrefs.GetInt(Constant.HIGHEST_CHIPS) < myCoinsAmount)
+            {
+                PlayerPrefs.SetInt(Constant.HIGHEST_CHIPS, myCoinsAmount);
             }
         }
         winnercoinsAnimationPlay(winner_player_pos);
@@ -705,7 +705,7 @@ public class CardDistribution : MonoBehaviour {
     {
         if (myCoinsAmount > challAmount * 2)
         {
-            if (!isPlus)
+            if (!isPlus && !highLimitTable)
             {
                 // A blind player may double only while the stake is under half the max bet. The
                 // seen branch allows exactly half as well. With maxBootLimit 1280, a blind player
@@ -716,18 +716,19 @@ public class CardDistribution : MonoBehaviour {
                     coinsChallAmountText.text = "" + challAmount;
                     isPlus = true;
                 }
-                else if (challAmount <= (maxBootLimit / 2))
+                else if (seenStatus == 1 && challAmount <= (maxBootLimit / 2))
                 {
                     challAmount = challAmount * 2;
                     coinsChallAmountText.text = "" + challAmount;
                     isPlus = true;
                 }
             }
-            // High-limit tables double again on every press, with no isPlus or max-bet check.
+            // High-limit tables double once on every press, with no max-bet check.
             if (highLimitTable)
             {
                 challAmount = challAmount * 2;
                 coinsChallAmountText.text = "" + challAmount;
+                isPlus = true;
             }
         }
     }
@@ -1381,7 +1382,7 @@ public class CardDistribution : MonoBehaviour {
                     Debug.Log("index=" + count + "io==" + (i - 1) + "k===" + j);
                     if (count == 1)
                     {
-                        PlayerData.setId(1, userId[count]);
+                        PlayerData.setId(i, userId[count]);
                         Debug.Log("index===" + count);
                         FB.API("/" + userId[count] + "?fields=name", Facebook.Unity.HttpMethod.GET, DisplayUsername1);
                         FB.API("/" + userId[count] + "/picture?type=square&height=128&width=128", Facebook.Unity.HttpMethod.GET, DisplayProfilePic1);
@@ -1390,7 +1391,7 @@ public class CardDistribution : MonoBehaviour {
                     }
                     if (count == 2)
                     {
-                        PlayerData.setId(2, userId[count]);
+                        PlayerData.setId(i, userId[count]);
                         FB.API("/" + userId[count] + "?fields=name", Facebook.Unity.HttpMethod.GET, DisplayUsername2);
                         FB.API("/" + userId[count] + "/picture?type=square&height=128&width=128", Facebook.Unity.HttpMethod.GET, DisplayProfilePic2);
 
@@ -1398,7 +1399,7 @@ public class CardDistribution : MonoBehaviour {
                     }
                     if (count == 3)
                     {
-                        PlayerData.setId(3, userId[count]);
+                        PlayerData.setId(i, userId[count]);
                         FB.API("/" + userId[count] + "?fields=name", Facebook.Unity.HttpMethod.GET, DisplayUsername3);
                         FB.API("/" + userId[count] + "/picture?type=square&height=128&width=128", Facebook.Unity.HttpMethod.GET, DisplayProfilePic3);
 
@@ -1406,7 +1407,7 @@ public class CardDistribution : MonoBehaviour {
                     }
                     if (count == 4)
                     {
-                        PlayerData.setId(4, userId[count]);
+                        PlayerData.setId(i, userId[count]);
                         playerFourId = userId[count];
                         FB.API("/" + userId[count] + "?fields=name", Facebook.Unity.HttpMethod.GET, DisplayUsername4);
                         FB.API("/" + userId[count] + "/picture?type=square&height=128&width=128", Facebook.Unity.HttpMethod.GET, DisplayProfilePic4);
@@ -1416,16 +1417,13 @@ public class CardDistribution : MonoBehaviour {
                 }
                 else if (userid[count].Contains("vir") || userid[count].Contains("gue"))
                 {
-                    // Virtual players are stored under the seat number i, while Facebook players
-                    // are stored under their userId index count. The two match only when there is
-                    // no empty seat before them.
                     PlayerData.setId(i, userId[count]);
                     Image virtualImage = userImages[(i - 1)].GetComponent<Image>();
                     virtualImage.sprite = virtualSprite;
                     userImages[(i - 1)].SetActive(true);
                     PlayerData.setTexture(i, virtualTexture);
                     PlayerData.setName(i,"guest");
-                    playersName[i] = "Virtual";
+                    playersName[count] = "Virtual";
                 }
             }
         }
@@ -1439,8 +1437,8 @@ public class CardDistribution : MonoBehaviour {
         return imagePosition;
     }
     /// <summary>
-    /// Facebook callback for the first remote player. The name is stored under index 1 to match the
-    /// userId index used by getName.
+    /// Facebook callback for the first remote player. The name is stored in playersName under index 1,
+    /// the userId index that getName reads, and in PlayerData under its seat.
     /// </summary>
     void DisplayUsername1(IResult result)
     {
@@ -1448,7 +1446,7 @@ public class CardDistribution : MonoBehaviour {
         {
             string userName = "" + result.ResultDictionary["name"];
             playersName[1] = userName;
-            PlayerData.setName(1,userName);
+            PlayerData.setName(posName[0] + 1,userName);
             Debug.Log("posname at 0" + posName[0]);
         }
         else
@@ -1463,7 +1461,7 @@ public class CardDistribution : MonoBehaviour {
         {
             string userName = "" + result.ResultDictionary["name"];
             playersName[2] = userName;
-            PlayerData.setName(2, userName);
+            PlayerData.setName(posName[1] + 1, userName);
         }
         else
         {
@@ -1478,7 +1476,7 @@ public class CardDistribution : MonoBehaviour {
         {
             string userName = "" + result.ResultDictionary["name"];
             playersName[3] = userName;
-            PlayerData.setName(3, userName);
+            PlayerData.setName(posName[2] + 1, userName);
         }
         else
         {
@@ -1492,7 +1490,7 @@ public class CardDistribution : MonoBehaviour {
         {
             string userName = "" + result.ResultDictionary["name"];
             playersName[4] = userName;
-            PlayerData.setName(4, userName);
+            PlayerData.setName(posName[3] + 1, userName);
         }
         else
         {
@@ -1508,7 +1506,7 @@ public class CardDistribution : MonoBehaviour {
             // Draws the picture in the image slot recorded for the first remote seat. The rect
             // assumes the 128x128 size asked for in the request.
             Image profile1 = userImages[posName[0]].GetComponent<Image>();
-            PlayerData.setTexture(1, result.Texture);
+            PlayerData.setTexture(posName[0] + 1, result.Texture);
             profile1.sprite = Sprite.Create(result.Texture, new Rect(0, 0, 128, 128), new Vector2());
             userImages[posName[0]].SetActive(true);
         }
@@ -1519,7 +1517,7 @@ public class CardDistribution : MonoBehaviour {
         if (result.Texture != null)
         {
             Image profile2 = userImages[posName[1]].GetComponent<Image>();
-            PlayerData.setTexture(2, result.Texture);
+            PlayerData.setTexture(posName[1] + 1, result.Texture);
             profile2.sprite = Sprite.Create(result.Texture, new Rect(0, 0, 128, 128), new Vector2());
             userImages[posName[1]].SetActive(true);
         }
@@ -1530,7 +1528,7 @@ public class CardDistribution : MonoBehaviour {
         if (result.Texture != null)
         {
             Image profile3 = userImages[posName[2]].GetComponent<Image>();
-            PlayerData.setTexture(3, result.Texture);
+            PlayerData.setTexture(posName[2] + 1, result.Texture);
             profile3.sprite = Sprite.Create(result.Texture, new Rect(0, 0, 128, 128), new Vector2());
             userImages[posName[2]].SetActive(true);
         }
@@ -1541,7 +1539,7 @@ public class CardDistribution : MonoBehaviour {
         if (result.Texture != null)
         {
             Image profile1 = userImages[posName[3]].GetComponent<Image>();
-            PlayerData.setTexture(4, result.Texture);
+            PlayerData.setTexture(posName[3] + 1, result.Texture);
             profile1.sprite = Sprite.Create(result.Texture, new Rect(0, 0, 128, 128), new Vector2());
             userImages[posName[3]].SetActive(true);
         }
@@ -1647,7 +1645,7 @@ public class CardDistribution : MonoBehaviour {
         }
         else
         {
-            variationSelectionPersonName = playersName[pos] + " is selecting Variation ";
+            variationSelectionPersonName = getName(id) + " is selecting Variation ";
             isshowvariationtimer = true;
             variationPanel.SetActive(false);
         }
@@ -1738,18 +1736,17 @@ public class CardDistribution : MonoBehaviour {
     public GameObject[] tipAmountAnimation;
     public Text[] tipAmountText;
     /// <summary>
-    /// Any tip, from this client or another, is taken off the local coin total. Flag 0 means the
-    /// local player tipped and 1 means another player did. Only a local tip starts the tip
-    /// animation.
+    /// Flag 0 means the local player tipped and 1 means another player did. Only a local tip is
+    /// taken off the local coin total and starts the tip animation.
     /// </summary>
     public void tipAnimation(string id, string amount, int flag)
     {//flag==0 theni tip of my own 
 
-        myCoinsAmount = myCoinsAmount - int.Parse(amount);
-        myCoinsText.text = "  " + myCoinsAmount;
-        myCoinsTextOnGameSelection.text = "" + myCoinsAmount;
         if (flag == 0)
         {
+            myCoinsAmount = myCoinsAmount - int.Parse(amount);
+            myCoinsText.text = "  " + myCoinsAmount;
+            myCoinsTextOnGameSelection.text = "" + myCoinsAmount;
             tipAmountText[0].text = "" + amount;
             tipAmountAnimation[0].SetActive(true);
             thanksText.text = "Thanks For the Tip-" + playersName[0];
@@ -1762,7 +1759,7 @@ public class CardDistribution : MonoBehaviour {
             StartCoroutine(disabletipAnimation(pos));
             if (pos != 0)
             {
-                thanksText.text = "Thanks For the Tip-" + playersName[pos];
+                thanksText.text = "Thanks For the Tip-" + getName(id);
                 thanksPanel.SetActive(true);
 
             }
@@ -1813,8 +1810,8 @@ public class CardDistribution : MonoBehaviour {
     public Text challText;
     private string variationSelectionPersonName = "Selecting the Variation ";
     /// <summary>
-    /// Shows a chat bubble over the sender's seat for 3 seconds. There is one shared timer, so a
-    /// newer message cancels the hiding of an older bubble.
+    /// Shows a chat bubble over the sender's seat for 3 seconds. Each seat has its own timer, so a
+    /// newer message restarts only its own seat's.
     /// </summary>
     public void showMessage(string sender_id, string receiver_id, string message)
     {//for chatting
@@ -1823,14 +1820,14 @@ public class CardDistribution : MonoBehaviour {
         chatTextGameObject[send_id_pos].GetComponent<Text>().text = "" + message;
         chattingText[send_id_pos].text = "" + message;
         //coroutine for remove chat message
-        if (chatIenumerator != null)
+        if (chatIenumerator[send_id_pos] != null)
         {
-            StopCoroutine(chatIenumerator);
+            StopCoroutine(chatIenumerator[send_id_pos]);
         }
-        chatIenumerator = offChatBox(send_id_pos);
-        StartCoroutine(chatIenumerator);
+        chatIenumerator[send_id_pos] = offChatBox(send_id_pos);
+        StartCoroutine(chatIenumerator[send_id_pos]);
     }
-    IEnumerator chatIenumerator;
+    IEnumerator[] chatIenumerator = new IEnumerator[5];
     private IEnumerator offChatBox(int pos)
     {        
         yield return new WaitForSeconds(3);

@@ -133,13 +133,9 @@ public class PlayAreaButtonManager : MonoBehaviour {
 		WWWForm myForm = new WWWForm ();
 		myForm.AddField ("player_id", id); 
 		messgae.text = "id=" + id;
-		// The request is created, and so sent, even when it is not awaited.
 		WWW www = new WWW (constants.WebConstantUrl.GET_PLAYER_COINS, myForm);
 		
-		// On a high-limit table the reply is never read, so the label stays on its placeholder.
-		if(!CardDistribution.highLimitTable){
-			StartCoroutine (WaitForCoins (www));
-		}
+		StartCoroutine (WaitForCoins (www));
 	}
 	//gets the coins of person to display
 	IEnumerator WaitForCoins(WWW www)

@@ -223,7 +223,7 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 		string requested_id = string.Empty + data["requested_id"];
 		if(requested_id.Equals(cd.userId[0]))
 		{
-			string name = cd.getName(requested_id);
+			string name = cd.getName(request_id);
 			SideShowAcceptReject sideShowScr = FindObjectOfType<SideShowAcceptReject>();
 			sideShowScr.setid(request_id,requested_id);
 			sideShowPanel.SetActive(true);

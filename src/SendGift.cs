@@ -29,10 +29,6 @@ public class SendGift : MonoBehaviour
         romanticPanel.SetActive(false);
         funnyGiftPanel.SetActive(false);
         receiver_id = PlayerData.getId(pos);
-        if(pos == 4 && !PlayerData.getId(pos).Contains("vir"))
-        {
-            receiver_id = CardDistribution.playerFourId;
-        }
     }
     public void selectGiftType(int k)
     {

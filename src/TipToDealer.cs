@@ -112,7 +112,6 @@ public class TipToDealer : MonoBehaviour {
 		CardDistribution.goldAmount -=  5;
 		goldText.text = "" +CardDistribution.goldAmount;
 		WWW www = new WWW(WebConstantUrl.CUT_GOLDS,form);
-		CardDistribution.myCoinsAmount -= coins[index];
 
 		StartCoroutine(WaitForRequestforgold(www));
 

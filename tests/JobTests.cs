@@ -195,6 +195,7 @@ public class JobTests : Table
         var push = Get<PushSample>();
         Run(Push(9, "\"request_id\":\"vir1\",\"requested_id\":\"guest1\""));
         Assert.True(push.sideShowPanel.activeSelf);
+        Assert.Equal("Virtual has side show request ", push.sideShowNameonacceptpanel.text);
         Assert.Equal("vir1", SideShowAcceptReject.request_id);
         Run(Push(9, "\"request_id\":\"vir1\",\"requested_id\":\"vir2\""));
         Assert.Equal("Virtual have side show request to Virtual", push.sideShowName.text);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -58,14 +59,20 @@ public class RuleTests : Table
         Run("click CardDistribution.plusChallAmount");
         Assert.Equal(640, CardDistribution.challAmount);
         CardDistribution.myCoinsAmount = 100000;
+        Run("click CardDistribution.plusChallAmount");
+        Assert.Equal(640, CardDistribution.challAmount);
+        Run("click SeeCard.seeCard");
+        CardDistribution.challAmount = 640;
         Run("click CardDistribution.plusChallAmount", "click CardDistribution.plusChallAmount");
         Assert.Equal(1280, CardDistribution.challAmount);
         Run("click CardDistribution.minusChallAmount");
         Assert.Equal("640", Get<CardDistribution>().coinsChallAmountText.text);
+        Run(Push(7, "\"current_chance\":\"guest1\",\"current_rs\":10,\"status\":\"Seen\",\"last_chance\":\"vir1\",\"pack_status\":\"0\",\"chall_amount\":10,\"table_value\":30"));
+        Assert.Equal(" 20", Get<CardDistribution>().coinsChallAmountText.text);
     }
 
     [Fact]
-    public void HighLimitTableDoublesOnEveryPressAndShowsNoLimit()
+    public void HighLimitTableDoublesOncePerPressShowsNoLimitAndReadsPlayerCoins()
     {
         SignIn();
         Run("click PlayNow.playNow high", "wait 4");
@@ -73,11 +80,12 @@ public class RuleTests : Table
         var cd = Get<CardDistribution>();
         Assert.Equal("normal", Requests("assign_table")[0]["table_type"]);
         Assert.Equal("No Limit", cd.maxBootLimitText.text);
-        CardDistribution.challAmount = 1000;
         Run("click CardDistribution.plusChallAmount", "click CardDistribution.plusChallAmount");
-        Assert.Equal(4000, CardDistribution.challAmount);
+        Assert.Equal(40, CardDistribution.challAmount);
+        Run("click CardDistribution.minusChallAmount");
+        Assert.Equal(20, CardDistribution.challAmount);
         Run("click PlayAreaButtonManager.activePlayerInfoPanel 1");
-        Assert.Equal("Retrieving Coins....", Get<PlayAreaButtonManager>().coins.text);
+        Assert.Equal("100000", Get<PlayAreaButtonManager>().coins.text);
     }
 
     [Fact]
@@ -167,6 +175,61 @@ public class RuleTests : Table
         Run(Push(5, "\"player_id\":\"guest1\",\"me_prev_id\":\"vir4\",\"me_prev_status\":\"Blind\",\"me_next_status\":\"Blind\""));
         Assert.True(cd.packedPanel[0].activeSelf && !cd.cardsGameObject[0].activeSelf);
         Assert.Equal("Blind", cd.playerNameAndStatus[0].text);
+    }
+
+    [Fact]
+    public void EveryLocalWinAddsThePotAndKeepsTheRecords()
+    {
+        PlayNow();
+        Deal();
+        int coins = CardDistribution.myCoinsAmount;
+        foreach (int pot in new[] { 40, 30 })
+            Run(Push(8, "\"players\":[\"guest1\",\"vir1\"],\"players_cards\":[1,2,3,4,5,6],\"winner_id\":\"guest1\",\"winner_card1\":1,\"winner_card2\":2,\"winner_card3\":3,\"table_value\":" + pot + ",\"table_id\":\"1\",\"wait_time\":5,\"message\":\"\""), "wait 1");
+        Assert.Equal(coins + 70, CardDistribution.myCoinsAmount);
+        Assert.Equal(40, PlayerPrefs.GetInt("maxpotwin"));
+        Assert.Equal(coins + 70, PlayerPrefs.GetInt("highestchips"));
+    }
+
+    [Fact]
+    public void NamesAndPlayerDataFollowTheSeatPastAnEmptySeat()
+    {
+        SignIn();
+        var cd = Get<CardDistribution>();
+        Run(Push(1, Seating("guest1,0,vir1,p3,guest2")), "click PlayAreaButtonManager.activePlayerInfoPanel 3");
+        Assert.Equal("p3", Get<PlayAreaButtonManager>().playerName.text);
+        Assert.Equal("p3", Requests("get_player_coins").Single()["player_id"]);
+        Run("click SendGift.activeGiftPanel 4", "click SendGift.selectGift 1", "click SendGift.sendOneGift");
+        Assert.Equal("guest2", Requests("send_one_gift").Single()["reciver_id"]);
+        Run(Push(9, "\"request_id\":\"vir1\",\"requested_id\":\"p3\""));
+        Assert.Equal("Virtual have side show request to p3", Get<PushSample>().sideShowName.text);
+        Run(Push(18, "\"player_id\":\"p3\",\"amount\":50"));
+        Assert.Equal("Thanks For the Tip-p3", cd.thanksText.text);
+        Run(Push(14, "\"player_id\":\"p3\",\"wait_time\":10,\"flag\":1"));
+        Assert.StartsWith("p3 is selecting Variation", cd.varionTimerText.text);
+    }
+
+    [Fact]
+    public void OtherPlayersTipsAndADealerBoughtWithGoldLeaveMyCoins()
+    {
+        PlayNow();
+        Deal();
+        int coins = CardDistribution.myCoinsAmount;
+        Post("add_golds", "player_id=guest1&golds=10");
+        Run(Push(18, "\"player_id\":\"vir1\",\"amount\":50"), "click TipToDealer.changeDealerusingGold 2");
+        Assert.Equal(coins, CardDistribution.myCoinsAmount);
+    }
+
+    [Fact]
+    public void EachChatBubbleHidesThreeSecondsAfterItWasShown()
+    {
+        PlayNow();
+        var cd = Get<CardDistribution>();
+        Run(Push(1, Seating("guest1,vir1,vir2,vir3,vir4")), Push(19, "\"sender_id\":\"vir2\",\"message\":\"Hi\""), "wait 1",
+            Push(19, "\"sender_id\":\"vir4\",\"message\":\"Hey\""), "wait 2");
+        Assert.False(cd.chatTextGameObject[2].activeSelf);
+        Assert.True(cd.chatTextGameObject[4].activeSelf);
+        Run("wait 1");
+        Assert.False(cd.chatTextGameObject[4].activeSelf);
     }
 
     [Fact]
