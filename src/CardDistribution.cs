@@ -353,6 +353,7 @@ public class CardDistribution : MonoBehaviour {
             {
                 PlayAreaButtonManager p = playAreaManager.GetComponent<PlayAreaButtonManager>();
                 p.backToHomePanel();
+                return;
             }
             myChallAmountText.text = "" + challAmount;
             if (sideShowStatus != null)

@@ -38,12 +38,10 @@ public class InternetConnectionManger : MonoBehaviour {
 						//We are limiting the array to 80 so we don't have
 						//to parse the entire html document
 						char[] cs = new char[80];
-						// Unfilled slots stay '\0' and are still appended, so a short body still
-						// gives 80 characters.
-						reader.Read(cs, 0, cs.Length);
-						foreach (char ch in cs)
+						int read = reader.Read(cs, 0, cs.Length);
+						for (int i = 0; i < read; i++)
 						{
-							html += ch;
+							html += cs[i];
 						}
 					}
 				}

@@ -191,6 +191,7 @@ public class PlayAreaButtonManager : MonoBehaviour {
 		// Clearing the flag and stopping coroutines first keeps table routines from running after
 		// the exit.
 		scriptClass.isGamePlaying = false;
+		scriptClass.showTimer = false;
 		scriptClass.StopAllCoroutines ();
 		// Shows the local balance right away; the server reply overwrites it.
 		myCoinsTextOnGameSelection.text = string.Empty + CardDistribution.myCoinsAmount;

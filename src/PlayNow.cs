@@ -303,10 +303,9 @@ public class PlayNow : MonoBehaviour {
 		{
 			entryFeeAmt = 400;buyInAmt=10000;currentRs = 10;
 		}
-		// This tier leaves currentRs at its previous value.
 		if(xc==4)
 		{
-			entryFeeAmt = 400;buyInAmt=10000;
+			entryFeeAmt = 400;buyInAmt=10000;currentRs = 10;
 		}
 		if(xc==5)
 		{
@@ -375,6 +374,7 @@ public class PlayNow : MonoBehaviour {
 
 	public void privateTablePlay()
 	{
+		CardDistribution.highLimitTable = false;
 		CardDistribution.VARIATION_ID = 10;
 		privatePanel.SetActive (false);
 		if(variation.isOn)
@@ -410,8 +410,9 @@ public class PlayNow : MonoBehaviour {
 
 	public void tournamentPlay()
 	{
+		CardDistribution.highLimitTable = false;
 		CardDistribution.VARIATION_ID = 10;
-		privatePanel.SetActive (false);
+		tournamentPanel.SetActive (false);
 		CardDistribution.TABLE_TYPE ="normal";
 
 		Debug.Log ("boot amount = " + bootAmount+"var="+variation.isOn+" table type="+CardDistribution.TABLE_TYPE);
@@ -508,6 +509,7 @@ public class PlayNow : MonoBehaviour {
 
 				if (tablePrivateOrNot == 3) {
 					CardDistribution.tournamnet=true;
+					CardDistribution.tournamentStarted = numm >= 3;
 					if (numm >= 3) {
 						cd.waitForCardDistribution (10);
 					}

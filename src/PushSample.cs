@@ -551,7 +551,7 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 		cd.seatManagement();
 		if (cd.numberOfPlayer <= 1) {
 			PlayAreaButtonManager playAreaButtonMan = playButtonManager.GetComponent<PlayAreaButtonManager>();
-			playAreaButtonMan.exitFromTable();
+			playAreaButtonMan.backToHomePanel();
 		}
 	}
 
@@ -580,8 +580,9 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 		cd.userId = playersId;
 		cd.numberOfPlayer = number_of_player;
 		cd.seatManagement();
-		if (CardDistribution.tournamnet) {
+		if (CardDistribution.tournamnet && !CardDistribution.tournamentStarted) {
 			if (number_of_player >= 3) {
+				CardDistribution.tournamentStarted = true;
 				cd.waitForCardDistribution (10f);
 			}
 		}

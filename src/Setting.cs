@@ -24,15 +24,15 @@ public class Setting : MonoBehaviour
     {
 
         int x = PlayerPrefs.GetInt("sound");
-        
+        sound = x == 1;
             if (x == 0)
             {
-                image.GetComponent<Image>().sprite = spriteimage[1];
+                image.GetComponent<Image>().sprite = spriteimage[0];
 
             }
             else
             {
-                image.GetComponent<Image>().sprite = spriteimage[0];
+                image.GetComponent<Image>().sprite = spriteimage[1];
 
             }
         }

@@ -13,7 +13,6 @@ public class JobTests : Table
         var check = Get<InternetConnectionManger>();
         Assert.True(check.NoInternetConnection.activeSelf);
         string page = check.GetHtmlFromUri(server.url + "unknown&");
-        Assert.Equal(80, page.Length);
         Assert.StartsWith("{\"response_code\":404}", page);
         Assert.Equal("", check.GetHtmlFromUri("http://localhost:0/"));
     }
@@ -385,7 +384,7 @@ public class JobTests : Table
     {
         var setting = Get<Setting>();
         var icon = setting.image.GetComponent<UnityEngine.UI.Image>();
-        Assert.Same(setting.spriteimage[1], icon.sprite);
+        Assert.Same(setting.spriteimage[0], icon.sprite);
         Run("click Setting.settingPanelActive", "click Setting.soundOnOff");
         Assert.Equal(1, PlayerPrefs.GetInt("sound"));
         Run("click Setting.soundOnOff");

@@ -19,14 +19,57 @@ public class RuleTests : Table
     }
 
     [Fact]
-    public void TournamentTierFourKeepsThePreviousTableStake()
+    public void TournamentTierFourTakesItsStakeAndTheTableIsDealtOnce()
     {
         SignIn();
         Run("click PlayNow.showTournamentPanel", "set PlayNow.scrollTournament 0.8", "click PlayNow.scrollValueChangedOnTournment",
             "set PlayNow.scrollTournament 0.2", "click PlayNow.scrollValueChangedOnTournment", "click PlayNow.tournamentPlay");
         Assert.Equal("Buy In:10000", Get<PlayNow>().buyInText.text);
         Assert.Equal("400", Requests("start_tounamint")[0]["entry_fee"]);
-        Assert.Equal("500", Requests("start_tounamint")[0]["current_rs"]);
+        Assert.Equal("10", Requests("start_tounamint")[0]["current_rs"]);
+        Assert.False(Get<PlayNow>().tournamentPanel.activeSelf);
+        Run(Push(1, Seating("guest1,vir1,vir2,0,0")), "wait 8.5");
+        Deal("guest1,vir1,vir2,0,0");
+        Run("wait 4");
+        Assert.Single(Requests("distribute_card"));
+        Run("click PlayNow.tournamentPlay", Push(1, Seating("guest1,vir1,vir2,0,0")), "wait 8.5");
+        Assert.Equal(2, Requests("distribute_card").Length);
+    }
+
+    [Fact]
+    public void NewTablesClearTheHighLimitAndLeavingEndsTheTable()
+    {
+        SignIn();
+        var play = Get<PlayNow>();
+        Run("click PlayNow.highLimit", "click PlayNow.tournamentPlay");
+        Assert.False(CardDistribution.highLimitTable);
+        Run("click PlayNow.highLimit", "click PlayNow.privateTablePlay");
+        Assert.False(CardDistribution.highLimitTable);
+        Run("click PlayNow.playNow normal", "wait 1", "click PlayAreaButtonManager.backToHomePanel");
+        Assert.False(Get<CardDistribution>().showTimer);
+        Run("click PlayNow.playNow normal", "wait 1", Push(3, Seating("guest1,0,0,0,0")));
+        Assert.False(play.playAreaGameObject.activeSelf);
+        Assert.True(Get<GuestUserLogin>().gameSelectionGameObject.activeSelf);
+        CardDistribution.myCoinsAmount = 5;
+        Run("click PlayNow.playNow normal", "wait 4");
+        Deal();
+        Run("wait 33");
+        Assert.False(play.playAreaGameObject.activeSelf);
+        Assert.Empty(Requests("check_next"));
+    }
+
+    [Fact]
+    public void SoundIconFollowsThePrefAfterARestartAndAShortPageIsNotPadded()
+    {
+        Run("click Setting.soundOnOff");
+        Scene.Build();
+        PlayerLoop.RunFrame();
+        var setting = Get<Setting>();
+        Assert.Same(setting.spriteimage[1], setting.image.GetComponent<Image>().sprite);
+        Run("click Setting.soundOnOff");
+        Assert.Equal(0, PlayerPrefs.GetInt("sound"));
+        Assert.Same(setting.spriteimage[0], setting.image.GetComponent<Image>().sprite);
+        Assert.Equal("{\"response_code\":404}", Get<InternetConnectionManger>().GetHtmlFromUri(server.url + "unknown&"));
     }
 
     [Fact]
