@@ -24,6 +24,7 @@ public class Setting : MonoBehaviour
     {
 
         int x = PlayerPrefs.GetInt("sound");
+        
         sound = x == 1;
             if (x == 0)
             {
