@@ -455,7 +455,7 @@ public class CardDistribution : MonoBehaviour {
         int potLimitStatus = 2;
         if (tableValue >= potLimit)
         {
-            potLimitStatus = 2;
+            potLimitStatus = 1;
         }
         else
         {
@@ -667,7 +667,7 @@ public class CardDistribution : MonoBehaviour {
         int potLimitStatus = 2;
         if (tableValue >= potLimit)
         {
-            potLimitStatus = 2;
+            potLimitStatus = 1;
         }
         else
         {

@@ -27,12 +27,11 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 	public List<InviteFacebookFriendToPlay.Item>friendList1;
 	public Transform contentPanel;
 	/// <summary>
-	/// Static counters shared by every instance: only the first population parents rows into the
-	/// content panel.
+	/// Counters of this list's populations: only the first one builds rows, into the content panel.
 	/// </summary>
-	private static int k=0;
+	private int k=0;
 	public Text messgae;
-	private static int p=0;
+	private int p=0;
 	public GameObject ladderBoardPanel;
 	public Transform laddercontent;
 	public GameObject ladderboardListButton;
@@ -51,11 +50,14 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The p argument is not read; the static p field is a separate counter.
+	/// The p argument is not read; the p field is a separate counter.
 	/// </summary>
 	public void populateList(int p){
 		k++;
 		FriendPanel.SetActive (true);
+		if(k>1){
+			return;
+		}
 		foreach (Item item in friendList1) {
 			//instantiate lets us clone a GameObject and gives us a reference to it
 			GameObject go = Instantiate (inviteFriendToPlayButton) as GameObject;
@@ -75,8 +77,6 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 			//wiring of events in code
 			btn.onClick.AddListener(()=>updateVehicleDisplay(btn.name));
 			
-			// From the second call on (k>1) new rows are created but never parented into
-			// contentPanel.
 			if(k==1){
 				go.transform.SetParent(contentPanel);
 			}
@@ -89,6 +89,9 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 	public void populateLadderBoard(){
 		p++;
 		ladderBoardPanel.SetActive (true);
+		if(p>1){
+			return;
+		}
 		foreach (Item item in friendList1) {
 			//instantiate lets us clone a GameObject and gives us a reference to it
 			GameObject go = Instantiate (ladderboardListButton) as GameObject;
@@ -121,7 +124,7 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 		messgae.text = "clicked to invite=" + id;
 		// Sends sender, invited player and the current table id to the private-table invite
 		// service.
-		if (id != null && PlayerPrefs.GetString ("fbid") != null) {
+		if (id != null && !string.IsNullOrEmpty(PlayerPrefs.GetString ("fbid"))) {
 			myForm.AddField ("sender_id", PlayerPrefs.GetString ("fbid"));
 			myForm.AddField ("player_id", id);
 			myForm.AddField ("table_id", CardDistribution.table_Id); 
@@ -154,7 +157,10 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 				gameSelectionPanel.SetActive (true);
 			}
 			
-		} 
+		} else {
+			messgae.text = "Request not Sent=" + www.error;
+			gameSelectionPanel.SetActive (true);
+		}
 		
 	}
 

@@ -141,6 +141,10 @@ public class PlayAreaButtonManager : MonoBehaviour {
 	IEnumerator WaitForCoins(WWW www)
 	{
 		yield return www;
+		// A failed request leaves the placeholder.
+		if (www.error != null) {
+			yield break;
+		}
 		JObject data = JSON.Parse(www.data);
 		// A missing or non-numeric response_code throws here and ends the coroutine.
 		int response_code = int.Parse(""+data["response_code"]);

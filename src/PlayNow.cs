@@ -127,7 +127,7 @@ public class PlayNow : MonoBehaviour {
 
 		// If no player id is stored, the code returns to the login screen instead of requesting a
 		// table.
-		if (PlayerPrefs.GetString ("fbid") != null) 
+		if (!string.IsNullOrEmpty(PlayerPrefs.GetString ("fbid"))) 
 		{
 			WWWForm form = new WWWForm ();
 			CardDistribution.tableIsPrivateOrNot = 1;
@@ -265,6 +265,7 @@ public class PlayNow : MonoBehaviour {
 	{
 		buyInAmt=10000;
 		entryFeeAmt = 400;
+		currentRs = 10;
 		buyInText.text="Buy In:"+buyInAmt;
 		entryFeeText.text="Entry Fee:"+entryFeeAmt;
 		tournamentPanel.SetActive (true);
@@ -390,7 +391,7 @@ public class PlayNow : MonoBehaviour {
 		currentVariation.SetActive (false);
 		CardDistribution.NO_OF_HITS_CHAGE_VARIATION=10;
 		// Tag 2 sends the selected boot amount, so the slider must be set before this call.
-		if (PlayerPrefs.GetString ("fbid") != null) 
+		if (!string.IsNullOrEmpty(PlayerPrefs.GetString ("fbid"))) 
 		{
 			WWWForm form = new WWWForm ();
 			CardDistribution.tableIsPrivateOrNot = 2;
@@ -420,7 +421,7 @@ public class PlayNow : MonoBehaviour {
 		message.text = "Tournamnet now click";
 		currentVariation.SetActive (false);
 		CardDistribution.NO_OF_HITS_CHAGE_VARIATION=10;
-		if (PlayerPrefs.GetString ("fbid") != null) 
+		if (!string.IsNullOrEmpty(PlayerPrefs.GetString ("fbid"))) 
 		{
 			WWWForm form = new WWWForm ();
 			CardDistribution.tableIsPrivateOrNot = 1;

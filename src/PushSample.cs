@@ -370,6 +370,9 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 	IEnumerator WaitForRequest(WWW www)
 	{
 		yield return www; 
+		if (www.error != null) {
+			yield break;
+		}
 		string response =  www.data;
 		var response_code = JSON.Parse(www.data);
 		Debug.Log(response);

@@ -55,7 +55,12 @@ public class SeeCard : MonoBehaviour
         yield return www;
         messageText.text = "" + www.data;
         //case 1 for pack 
-        if(a == 2 ) // for seen
+        if(a == 2 && (www.error != null || JSON.Parse(www.data)["card_1"] == null))
+        {
+            // No cards came back: the player stays blind and may ask again.
+            CardDistribution.seenStatus = 0;
+        }
+        else if(a == 2 ) // for seen
         {
             CardDistribution.challAmount *= 2;
             myChallAmountText.text = "" + CardDistribution.challAmount;

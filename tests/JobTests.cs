@@ -82,6 +82,8 @@ public class JobTests : Table
         Assert.Empty(Requests("distribute_card"));
         Run("wait 1");
         Assert.Single(Requests("distribute_card"));
+        Run("click PlayNow.showTournamentPanel", "click PlayNow.tournamentPlay");
+        Assert.Equal("10", Requests("start_tounamint")[1]["current_rs"]);
     }
 
     [Fact]
@@ -147,12 +149,20 @@ public class JobTests : Table
         Assert.Empty(Requests("seen"));
         Run("click CardDistribution.chall");
         Assert.Single(Requests("seen"));
+        Assert.Equal("2", Requests("chal")[0]["pot_limit"]);
+        Run(Push(7, "\"current_chance\":\"guest1\",\"current_rs\":10,\"status\":\"Seen\",\"last_chance\":\"vir1\",\"pack_status\":\"0\",\"chall_amount\":10,\"table_value\":10235"), "click CardDistribution.chall");
+        Assert.Equal("1", Requests("chal").Last()["pot_limit"]);
     }
 
     [Fact]
     public void SeeCardShowsMyThreeCardsAndDoublesTheStake()
     {
-        PlayNow();
+        SignIn();
+        Run("click PlayNow.playNow normal", "wait 1");
+        int stake = CardDistribution.challAmount;
+        Run("click SeeCard.seeCard", "wait 3");
+        Assert.Equal(stake, CardDistribution.challAmount);
+        Assert.Equal(0, CardDistribution.seenStatus);
         Deal();
         Run("click SeeCard.seeCard");
         var see = Get<SeeCard>();
@@ -179,7 +189,10 @@ public class JobTests : Table
         Deal();
         Run("click CardDistribution.sideShowCard");
         Assert.Equal("10", Requests("slide_show")[0]["boot_amount"]);
+        Assert.Equal("2", Requests("slide_show")[0]["pot_limit"]);
         Assert.Empty(Requests("get_winner"));
+        Run(Push(7, "\"current_chance\":\"guest1\",\"current_rs\":10,\"status\":\"Blind\",\"last_chance\":\"vir1\",\"pack_status\":\"0\",\"chall_amount\":10,\"table_value\":10235"), "click CardDistribution.sideShowCard");
+        Assert.Equal("1", Requests("slide_show")[1]["pot_limit"]);
         Run(Push(7, "\"current_chance\":\"guest1\",\"current_rs\":10,\"status\":\"Show\",\"last_chance\":\"vir1\",\"pack_status\":\"0\",\"chall_amount\":10,\"table_value\":30"));
         Assert.True(Get<CardDistribution>().sideShow.activeSelf);
         Run("click CardDistribution.sideShowCard");
@@ -407,6 +420,15 @@ public class JobTests : Table
         Assert.Equal("1", Requests("invite_frnd").Single()["table_id"]);
         Run("click InviteFacebookFriendToPlay.populateLadderBoard");
         Assert.Equal(0, Object.FindObjectsOfType<SampleButtonScript>().Last().inviteButton.transform.localScale.x);
+        int made = Object.FindObjectsOfType<SampleButtonScript>().Length;
+        Run("click InviteFacebookFriendToPlay.populateList 0", "click InviteFacebookFriendToPlay.populateLadderBoard");
+        Assert.Equal(made, Object.FindObjectsOfType<SampleButtonScript>().Length);
+        Scene.Build();
+        PlayerLoop.RunFrame();
+        Run("click InviteFacebookFriendToPlay.setValue Bob 1001", "click InviteFacebookFriendToPlay.populateList 0", "click InviteFacebookFriendToPlay.populateLadderBoard");
+        var invite = Get<InviteFacebookFriendToPlay>();
+        Assert.NotNull(invite.contentPanel.gameObject.GetComponentInChildren<SampleButtonScript>());
+        Assert.NotNull(invite.laddercontent.gameObject.GetComponentInChildren<SampleButtonScript>());
     }
 
     [Fact]
