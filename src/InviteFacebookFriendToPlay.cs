@@ -77,9 +77,7 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 			//wiring of events in code
 			btn.onClick.AddListener(()=>updateVehicleDisplay(btn.name));
 			
-			if(k==1){
-				go.transform.SetParent(contentPanel);
-			}
+			go.transform.SetParent(contentPanel);
 			go.transform.localScale = new Vector3(1,1,1);
 
 
@@ -111,9 +109,7 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 			//wiring of events in code
 			btn.onClick.AddListener(()=>updateVehicleDisplay(btn.name));
 			
-			if(p==1){
-				go.transform.SetParent(laddercontent);
-			}
+			go.transform.SetParent(laddercontent);
 			go.transform.localScale = new Vector3(1,1,1);
 			
 			
