@@ -55,7 +55,7 @@ public class GuestUserLogin : MonoBehaviour {
 		if (www.error == null)                     
 		{
 			succes.text ="" + www.data;
-			JObject response_code = JSON.Parse(www.data);
+			JSONNode response_code = JSON.Parse(www.data);
 			Debug.Log("hmmm logged in"+www.text);
 			int responsecode = int.Parse(""+response_code["response_code"]);
 			Debug.Log ("response code=" + responsecode);

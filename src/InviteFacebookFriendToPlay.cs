@@ -141,7 +141,7 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 		{
 			string response =""+ www.text; 
 			messgae.text = "inv=" + response;
-			JObject response_code = JSON.Parse(""+www.text);
+			JSONNode response_code = JSON.Parse(""+www.text);
 			int responsecode = int.Parse(""+response_code["response_code"]);
 			Debug.Log(response);
 			// 400 is the service's success code; any other code brings back game selection.

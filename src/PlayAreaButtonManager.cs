@@ -145,7 +145,7 @@ public class PlayAreaButtonManager : MonoBehaviour {
 		if (www.error != null) {
 			yield break;
 		}
-		JObject data = JSON.Parse(www.data);
+		JSONNode data = JSON.Parse(www.data);
 		// A missing or non-numeric response_code throws here and ends the coroutine.
 		int response_code = int.Parse(""+data["response_code"]);
 		
@@ -209,7 +209,7 @@ public class PlayAreaButtonManager : MonoBehaviour {
 	{
 		yield return www;
 		messgae.text = "Exit from Game=" + www.text;
-		JObject data = JSON.Parse(www.data);
+		JSONNode data = JSON.Parse(www.data);
 		// The exit reply must carry a numeric coins field, otherwise parsing throws and no label
 		// is updated.
 		int coins = int.Parse(""+data["coins"]);

@@ -460,7 +460,7 @@ public class PlayNow : MonoBehaviour {
 			}
 
 			var response = www.data;
-			JObject response_code = JSON.Parse (www.data);
+			JSONNode response_code = JSON.Parse (www.data);
 			responseText.text = (string)response_code ["response_code"];
 			Debug.Log ("hmm=="+(string)response_code ["response_code"]);
 			Debug.Log ("hmm=="+www.text);

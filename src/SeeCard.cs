@@ -67,7 +67,7 @@ public class SeeCard : MonoBehaviour
             challText.text = "Chall";
             messageText.text = "" + www.data;
             seeButton.SetActive(false);
-            JObject response_code = (JObject)JSON.Parse(www.data);
+            JSONNode response_code = (JSONNode)JSON.Parse(www.data);
             string card1 = ""+(string)response_code["card_1"];
             string card2 = ""+(string)response_code["card_2"];
             string card3 = "" + (string)response_code["card_3"];

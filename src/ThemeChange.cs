@@ -65,7 +65,7 @@ public class ThemeChange : MonoBehaviour {
 		yield return www;
 		if (www.error == null) 
 		{ 
-			var response_code=(SimpleJSON.JObject) JSON.Parse(www.data);//we parse the data
+			var response_code=(SimpleJSON.JSONNode) JSON.Parse(www.data);//we parse the data
 			Debug.Log("hmmm logged in"+www.text);//we send to the console the message we got from the server
 
 

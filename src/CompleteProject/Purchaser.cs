@@ -65,7 +65,7 @@ namespace CompleteProject
             yield return www;
             if (www.error == null )
             {
-                JObject response_code = (JObject)JSON.Parse(www.data);
+                JSONNode response_code = (JSONNode)JSON.Parse(www.data);
 
                 Debug.Log("hmmm logged in" + www.text );
                 int responsecode = int.Parse("" + (string)response_code["response_code"]);
@@ -95,7 +95,7 @@ namespace CompleteProject
             yield return www;
             if (www.error == null)
             {
-                JObject response_code = (JObject)JSON.Parse(www.data);
+                JSONNode response_code = (JSONNode)JSON.Parse(www.data);
 
                 Debug.Log("hmmm logged in" + www.text);
                 int responsecode = int.Parse("" + (string)response_code["response_code"]);

@@ -1,14 +1,14 @@
-// Stand-in for the SimpleJSON reader that the scripts call: JSON.Parse gives a JObject whose string
+// Stand-in for the SimpleJSON reader that the scripts call: JSON.Parse gives a JSONNode whose string
 // indexer returns a member's value as text (null when missing), read through LitJson.
 using LitJson;
 
 namespace SimpleJSON
 {
-    public class JObject
+    public class JSONNode
     {
         readonly JsonData data;
 
-        internal JObject(JsonData data) { this.data = data; }
+        internal JSONNode(JsonData data) { this.data = data; }
 
         public string this[string key]
         {
@@ -18,6 +18,6 @@ namespace SimpleJSON
 
     public static class JSON
     {
-        public static JObject Parse(string json) { return new JObject(JsonMapper.ToObject(json)); }
+        public static JSONNode Parse(string json) { return new JSONNode(JsonMapper.ToObject(json)); }
     }
 }
