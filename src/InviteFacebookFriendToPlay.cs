@@ -60,7 +60,7 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 		}
 		foreach (Item item in friendList1) {
 			//instantiate lets us clone a GameObject and gives us a reference to it
-			GameObject go = Instantiate (inviteFriendToPlayButton) as GameObject;
+			GameObject go = Instantiate (inviteFriendToPlayButton);
 			//button comp is a reference to our go button component
 			SampleButtonScript  sampleBtn = go.GetComponent<SampleButtonScript> ();
 				
@@ -92,7 +92,7 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 		}
 		foreach (Item item in friendList1) {
 			//instantiate lets us clone a GameObject and gives us a reference to it
-			GameObject go = Instantiate (ladderboardListButton) as GameObject;
+			GameObject go = Instantiate (ladderboardListButton);
 			//button comp is a reference to our go button component
 			SampleButtonScript  sampleBtn = go.GetComponent<SampleButtonScript> ();
 			
@@ -163,7 +163,7 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 	public void getIdInviteToFriend(){
 		Debug.Log ("*****************************");
 		foreach (Item item1 in friendList1) {
-			GameObject go = Instantiate (inviteFriendToPlayButton) as GameObject;
+			GameObject go = Instantiate (inviteFriendToPlayButton);
 		}
 	}
 	public void InviteFriend(){

@@ -461,10 +461,10 @@ public class PlayNow : MonoBehaviour {
 
 			var response = www.data;
 			JSONNode response_code = JSON.Parse (www.data);
-			responseText.text = (string)response_code ["response_code"];
-			Debug.Log ("hmm=="+(string)response_code ["response_code"]);
+			responseText.text = response_code ["response_code"];
+			Debug.Log ("hmm=="+response_code ["response_code"]);
 			Debug.Log ("hmm=="+www.text);
-			int responsecode = int.Parse ("" + (string)response_code ["response_code"]);
+			int responsecode = int.Parse ("" + response_code ["response_code"]);
 			// Only response code 400 enters the table; any other code, and any network error, logs
 			// the player out.
 			if (responsecode == 400) {

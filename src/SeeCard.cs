@@ -67,10 +67,10 @@ public class SeeCard : MonoBehaviour
             challText.text = "Chall";
             messageText.text = "" + www.data;
             seeButton.SetActive(false);
-            JSONNode response_code = (JSONNode)JSON.Parse(www.data);
-            string card1 = ""+(string)response_code["card_1"];
-            string card2 = ""+(string)response_code["card_2"];
-            string card3 = "" + (string)response_code["card_3"];
+            JSONNode response_code = JSON.Parse(www.data);
+            string card1 = ""+response_code["card_1"];
+            string card2 = ""+response_code["card_2"];
+            string card3 = "" + response_code["card_3"];
             int cardindex1 = int.Parse(card1);
             int cardindex2 = int.Parse(card2);
             int cardindex3 = int.Parse(card3);
