@@ -351,8 +351,7 @@ public class CardDistribution : MonoBehaviour {
             // If the local player cannot cover the stake, it returns to the home panel.
             if (myCoinsAmount < challAmount)
             {
-                PlayAreaButtonManager p = playAreaManager.GetComponent<PlayAreaButtonManager>();
-                p.backToHomePanel();
+                playAreaManager.GetComponent<PlayAreaButtonManager>().backToHomePanel();
                 return;
             }
             myChallAmountText.text = "" + challAmount;
@@ -652,8 +651,7 @@ public class CardDistribution : MonoBehaviour {
             messgae.text = "blind count=" + blindCount+" SeenStatus="+seenStatus;
             if (blindCount >= 4)
             {
-                SeeCard s = seeCard.GetComponent<SeeCard>();
-                s.seeCard();
+                seeCard.GetComponent<SeeCard>().seeCard();
                 blindCount = 0;
             }
         }
@@ -781,8 +779,7 @@ public class CardDistribution : MonoBehaviour {
         {
             // The response is parsed as a new turn notice, the same as a pushed currentChance
             // message.
-            PushSample ps = FindObjectOfType<PushSample>();
-            ps.currentChance("" + www.text);
+            FindObjectOfType<PushSample>().currentChance("" + www.text);
         }
     }
 
@@ -1345,11 +1342,10 @@ public class CardDistribution : MonoBehaviour {
         {
             userImages[i].SetActive(false);
         }
-        int[] temp = playerspos;
         int count = 0;
         for (int i = 0; i < 5; i++)
         {
-            if (temp[i] == 1)
+            if (playerspos[i] == 1)
             {
                 playerDetaialGameObject[i].SetActive(true);
                 playersInviteButtonforPlay[i].SetActive(false);
@@ -1370,7 +1366,7 @@ public class CardDistribution : MonoBehaviour {
         // fill.
         for (int i = 1; i < 5; i++)
         {
-            if (temp[i] == 1)
+            if (playerspos[i] == 1)
             {
                 count++;
                 posName[j] = (i - 1);
@@ -1419,8 +1415,7 @@ public class CardDistribution : MonoBehaviour {
                 else if (userid[count].Contains("vir") || userid[count].Contains("gue"))
                 {
                     PlayerData.setId(i, userId[count]);
-                    Image virtualImage = userImages[(i - 1)].GetComponent<Image>();
-                    virtualImage.sprite = virtualSprite;
+                    userImages[(i - 1)].GetComponent<Image>().sprite = virtualSprite;
                     userImages[(i - 1)].SetActive(true);
                     PlayerData.setTexture(i, virtualTexture);
                     PlayerData.setName(i,"guest");
@@ -1558,10 +1553,9 @@ public class CardDistribution : MonoBehaviour {
     private void lastChallValue(int[] playerspos, string[] userid)
     {
         // challAmountText has one entry per remote seat, so seat i+1 uses slot i.
-        int[] temp = playerspos;
         for (int i = 0; i < 4; i++)
         {
-            if (temp[i + 1] == 1)
+            if (playerspos[i + 1] == 1)
             {
                 challAmountText[i].text = "" + challAmount;
             }
@@ -1575,7 +1569,6 @@ public class CardDistribution : MonoBehaviour {
     /// </summary>
     public string getName(string id)
     {
-        string toReturn = "";
         for (int i = 0; i < userId.Length; i++)
         {
             if (id.Equals(userId[i]))
@@ -1583,7 +1576,7 @@ public class CardDistribution : MonoBehaviour {
                 return playersName[i];
             }
         }
-        return toReturn;
+        return "";
     }
 
     private void winnercoinsAnimationPlay(int pos)
@@ -1719,9 +1712,8 @@ public class CardDistribution : MonoBehaviour {
             variationtypeTextonTableInfo.GetComponent<Text>().text = "Joker";
             msg = "Joker";
             JokerCard.SetActive(true);
-            Image jokerimage = JokerCard.GetComponent<Image>();
             // JOKER_ID starts at 1 like other card ids. A value of 0 would index -1.
-            jokerimage.sprite = cardsSprite[JOKER_ID - 1];
+            JokerCard.GetComponent<Image>().sprite = cardsSprite[JOKER_ID - 1];
             variationImageOnTableInfo.SetActive(true);
             variationImageOnTableInfo.GetComponent<Image>().sprite = cardsSprite[JOKER_ID - 1];
         }
@@ -1729,8 +1721,7 @@ public class CardDistribution : MonoBehaviour {
         isCalculateVariationTime = false;
         Debug.Log("Variation=" + VARIATION_ID + " msg=" + msg);
         currentVariationText.SetActive(true);
-        Text variationT = currentVariationText.GetComponent<Text>();
-        variationT.text = msg;
+        currentVariationText.GetComponent<Text>().text = msg;
     }
     public GameObject JokerCard;
     public Texture2D virtualTexture;

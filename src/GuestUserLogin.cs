@@ -29,15 +29,13 @@ public class GuestUserLogin : MonoBehaviour {
 		privateButton.SetActive (false);
 		succes.text ="CLICKED";
 		WWWForm myForm = new WWWForm ();
-		string device =null;
-		string type = null;
 		string nameValue = name.text.ToString ();
 		playerName1.text = nameValue;
 		playerName2.text = nameValue;
 		CardDistribution.playersName[0] = nameValue;
 		succes.text = nameValue;
-		device = PlayerPrefs.GetString ("devicetoken");
-		type = PlayerPrefs.GetString ("devicetype");
+		string device = PlayerPrefs.GetString ("devicetoken");
+		string type = PlayerPrefs.GetString ("devicetype");
 		myForm.AddField ("name", nameValue);
 		myForm.AddField ("device_token", device); 
 		// Device type is always sent as "android"; the stored devicetype value is read but not

@@ -68,9 +68,8 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 			sampleBtn.face.sprite=Sprite.Create (item.texture, new Rect (0, 0, 128, 128), new Vector2 ());
 			sampleBtn.name.text="  "+ item.name;
 			Debug.Log(" Name Printed====="+item.name );
-			Button buttonInGameObject=go.GetComponentInChildren<Button>();
 			// The friend id is stored as the button name so the click handler can read it back.
-			buttonInGameObject.name=item.id;
+			go.GetComponentInChildren<Button>().name=item.id;
 			sampleBtn.inviteButton.name=item.id;
 			Button btn=sampleBtn.inviteButton.GetComponent<Button>();
 			btn.name=item.id;
@@ -99,8 +98,7 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 			sampleBtn.face.sprite=Sprite.Create (item.texture, new Rect (0, 0, 128, 128), new Vector2 ());
 			sampleBtn.name.text="  "+ item.name;
 			Debug.Log(" Name Printed====="+item.name );
-			Button buttonInGameObject=go.GetComponentInChildren<Button>();
-			buttonInGameObject.name=item.id;
+			go.GetComponentInChildren<Button>().name=item.id;
 			sampleBtn.inviteButton.name=item.id;
 			Button btn=sampleBtn.inviteButton.GetComponent<Button>();
 			// Zero scale hides the invite button on leaderboard rows while keeping it wired.

@@ -150,9 +150,7 @@ public class PlayAreaButtonManager : MonoBehaviour {
 		int response_code = int.Parse(""+data["response_code"]);
 		
 		if(response_code==400){
-			string coinsAmount=""+data["coins"];
-			
-			coins.text = string.Empty + coinsAmount;
+			coins.text = string.Empty + data["coins"];
 		}
 		else{
 			// Non-success replies leave the placeholder text rather than an error.
@@ -186,8 +184,7 @@ public class PlayAreaButtonManager : MonoBehaviour {
 		backToHome.SetActive (false);
 		playArea.SetActive(false);
 		exitGame.SetActive(true);
-		CardDistribution scriptClass=cardDist.GetComponent<CardDistribution> ();
-		scriptClass.close ();
+		cardDist.GetComponent<CardDistribution> ().close ();
 		exitFromTable ();
 	}
 	public void exitFromTable(){

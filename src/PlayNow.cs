@@ -425,13 +425,12 @@ public class PlayNow : MonoBehaviour {
 		{
 			WWWForm form = new WWWForm ();
 			CardDistribution.tableIsPrivateOrNot = 1;
-			// The server expects this exact table_type string for tournaments.
-			string str="tunamint";
 			form.AddField ("player_id", PlayerPrefs.GetString ("fbid"));
 			form.AddField ("current_rs",""+currentRs); 
 			form.AddField ("entry_fee",""+entryFeeAmt); 
 			form.AddField ("buy_table",""+buyInAmt); 
-			form.AddField ("table_type",""+str);
+			// The server expects this exact table_type string for tournaments.
+			form.AddField ("table_type","tunamint");
 			message.text="player_id="+PlayerPrefs.GetString ("fbid")+"current_rs="+currentRs +"entry_fee="+entryFeeAmt+"buy_table="+buyInAmt;
 			WWW www = new WWW (constants.WebConstantUrl.TORNAMENT_PLAY_URL, form);
 
@@ -459,7 +458,6 @@ public class PlayNow : MonoBehaviour {
 				wait=null;
 			}
 
-			var response = www.data;
 			JSONNode response_code = JSON.Parse (www.data);
 			responseText.text = response_code ["response_code"];
 			Debug.Log ("hmm=="+response_code ["response_code"]);
@@ -470,9 +468,7 @@ public class PlayNow : MonoBehaviour {
 			if (responsecode == 400) {
 				CardDistribution.tournamnet = false;
 				var resJSON=JsonMapper.ToObject(www.text);
-				string ss=""+resJSON ["no_of_player"];
-				int numm  = 0;
-				numm=int.Parse(ss);
+				int numm = int.Parse ("" + resJSON ["no_of_player"]);
 				Debug.Log("table is private or not="+tablePrivateOrNot);
 				if (tablePrivateOrNot == 3) {
 					CardDistribution.tournamnet = true;
@@ -503,8 +499,7 @@ public class PlayNow : MonoBehaviour {
 				// Seat data and the table id must be set before seatManagement runs.
 				cd.seatManagement ();
 				if (tablePrivateOrNot == 1) {
-					string waiTime = "" + resJSON ["wait_time"];
-					float time = float.Parse (waiTime);
+					float time = float.Parse ("" + resJSON ["wait_time"]);
 					cd.waitForCardDistribution (time);
 				}
 
@@ -519,12 +514,10 @@ public class PlayNow : MonoBehaviour {
 				waitingPanel.SetActive (false);
 				playAreaGameObject.SetActive (true);
 			} else {
-				Setting ss = setting.GetComponent<Setting> ();
-				ss.logOut ();
+				setting.GetComponent<Setting> ().logOut ();
 			}
 		} else {
-			Setting ss = setting.GetComponent<Setting> ();
-			ss.logOut ();
+			setting.GetComponent<Setting> ().logOut ();
 			Debug.Log ("WWW Error: " + www.error);
 		}
 	}

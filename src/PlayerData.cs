@@ -26,46 +26,38 @@ public class PlayerData  {
 	
 	public static string getName(int index)
 	{
-		PlayerData first = playerData [index];
-		return first.name;
+		return playerData [index].name;
 	}
 	public static string getId(int index)
 	{
-		PlayerData first = playerData [index];
-		return first.id;
+		return playerData [index].id;
 	}
 	public static string getCoins(int index)
 	{
-		PlayerData first = playerData [index];
-		return first.coins;
+		return playerData [index].coins;
 	}
 	public static Texture2D getTexture2D(int index)
 	{
-		PlayerData first = playerData [index];
-		return first.image;
+		return playerData [index].image;
 	}
 	/// <summary>
 	/// Setters change the stored object in place, so earlier reads of the same seat see the update.
 	/// </summary>
 	public static void setName(int index,string name)
 	{
-		PlayerData first = playerData [index];
-		first.name = name;
+		playerData [index].name = name;
 	}
 	public static void setCoins(int index,string coins)
 	{
-		PlayerData first = playerData [index];
-		first.coins = coins;
+		playerData [index].coins = coins;
 	}
 	public static void setId(int index, string id)
 	{
-		PlayerData first = playerData [index];
-		first.id = id;
+		playerData [index].id = id;
 	}
 	public static void setTexture(int index,Texture2D imageTexture)
 	{
-		PlayerData first = playerData [index];
-		first.image = imageTexture;
+		playerData [index].image = imageTexture;
 	}
 	
 	

@@ -70,11 +70,9 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 	{
 		notificationText.text=string.Empty+notification;
 		JsonData data = JsonMapper.ToObject(notification);
-		string notification_type = string.Empty + data["notification_type"];
-		int notificationCode = int.Parse (notification_type);
+		int notificationCode = int.Parse (string.Empty + data["notification_type"]);
 		if (notificationCode == 0) {
-			Setting settting1 = setting.GetComponent<Setting>();
-			settting1.logOut();
+			setting.GetComponent<Setting>().logOut();
 		}
 		if (notificationCode == 1) {
 			addNewUser(notification);
@@ -107,8 +105,7 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 			winnerifoneremains(notification);
 		}
 		if (notificationCode == 12) {
-			PlayAreaButtonManager playAreaButtonMan = playButtonManager.GetComponent<PlayAreaButtonManager>();
-			playAreaButtonMan.exitIfNotResponding();
+			playButtonManager.GetComponent<PlayAreaButtonManager>().exitIfNotResponding();
 		}
 		if (notificationCode==14)
 		{
@@ -172,10 +169,8 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 		addNewUser (notification);
 		JsonData data = JsonMapper.ToObject(notification);
 		string current_chance = string.Empty + data["current_chance"];
-		string sidefShowStatus = string.Empty + data["status"];
-		CardDistribution.sideShowStatus = string.Empty + sidefShowStatus;
-		string current_rs =  string.Empty + data["current_rs"];
-		CardDistribution.challAmount = int.Parse(current_rs);
+		CardDistribution.sideShowStatus = string.Empty + data["status"];
+		CardDistribution.challAmount = int.Parse(string.Empty + data["current_rs"]);
 		CardDistribution.tableValue= int.Parse(string.Empty + data["table_value"]);
 		float wait = 0;
 		if (CardDistribution.TABLE_TYPE.Equals ("normal")) {
@@ -224,8 +219,7 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 		if(requested_id.Equals(cd.userId[0]))
 		{
 			string name = cd.getName(request_id);
-			SideShowAcceptReject sideShowScr = FindObjectOfType<SideShowAcceptReject>();
-			sideShowScr.setid(request_id,requested_id);
+			FindObjectOfType<SideShowAcceptReject>().setid(request_id,requested_id);
 			sideShowPanel.SetActive(true);
 			sideShowNameonacceptpanel.text= string.Empty + name +" has side show request ";
 		}
@@ -363,8 +357,7 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 
 		}else
 		{
-			Setting set = setting.GetComponent<Setting>();
-			set.logOut();
+			setting.GetComponent<Setting>().logOut();
 		}
 	}
 	IEnumerator WaitForRequest(WWW www)
@@ -373,18 +366,15 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 		if (www.error != null) {
 			yield break;
 		}
-		string response =  www.data;
 		var response_code = JSON.Parse(www.data);
-		Debug.Log(response);
+		Debug.Log(www.data);
 		notificationText.text=string.Empty+www.data;
 		Debug.Log("hmm=="+response_code["response_code"]);
 		int responsecode = int.Parse(string.Empty+response_code["response_code"]);
 		if(responsecode== 400)
 		{
 			JsonData data = JsonMapper.ToObject(www.text);
-			string noOfPlayerss = string.Empty + data["no_of_player"];
-			int number_of_player = 0;
-			number_of_player=int.Parse(noOfPlayerss);
+			int number_of_player = int.Parse(string.Empty + data["no_of_player"]);
 			int[] playerpos = new int[number_of_player];
 			string[] playersId = new string[number_of_player];
 			Debug.Log("Number of player="+number_of_player);
@@ -409,8 +399,7 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 			cd.seatManagement();
 			if(tag == 2)
 			{
-				string waiTime = string.Empty + data["wait_time"];
-				float time = float.Parse(waiTime);
+				float time = float.Parse(string.Empty + data["wait_time"]);
 				cd.waitForCardDistribution (time);
 
 			}
@@ -440,8 +429,7 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 		if(variationId == 4)
 		{
 			variationName ="Joker";
-			int card = int.Parse(string.Empty + data["card_id"]);
-			CardDistribution.JOKER_ID=card;
+			CardDistribution.JOKER_ID = int.Parse(string.Empty + data["card_id"]);
 		}
 		variationtext.text = "Current Variation is "+ variationName;
 		currentVariationPanel.SetActive(true);
@@ -458,8 +446,7 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 		JsonData data = JsonMapper.ToObject(currentChanceData);
 		string currentChance = string.Empty + data["current_chance"];	
 		string current_rs =  string.Empty + data["current_rs"];
-		string sidefShowStatus = string.Empty + data["status"];
-		CardDistribution.sideShowStatus = string.Empty + sidefShowStatus;
+		CardDistribution.sideShowStatus = string.Empty + data["status"];
 		CardDistribution.challAmount = int.Parse(current_rs);
 		string lastChance = string.Empty + data["last_chance"];
 		string packStatus = string.Empty + data["pack_status"];
@@ -503,8 +490,7 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 		winnerCards[2] = int.Parse(string.Empty + data["winner_card3"]);
 		int table_value= int.Parse(string.Empty + data["table_value"]);
 		string table_id = string.Empty + data["table_id"];
-		string strTime = string.Empty + data["wait_time"];
-		float time = float.Parse(strTime);
+		float time = float.Parse(string.Empty + data["wait_time"]);
 		string message = string.Empty + data["message"];
 		cd.winnerPlayer(winner,winnerCards,players,players_cards,table_id,table_value,time,message);
 	}
@@ -530,9 +516,7 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 	void exitAnyPlayer(string addeduser)
 	{
 		JsonData data = JsonMapper.ToObject(addeduser);
-		string num = string.Empty + data["no_of_player"];
-		int number_of_player = 0;
-		number_of_player=int.Parse(num);
+		int number_of_player = int.Parse(string.Empty + data["no_of_player"]);
 		string table_id = string.Empty + data["table_id"];
 		int[] playerpos = new int[number_of_player];
 		string[] playersId = new string[number_of_player];
@@ -553,17 +537,14 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 		cd.numberOfPlayer = number_of_player;
 		cd.seatManagement();
 		if (cd.numberOfPlayer <= 1) {
-			PlayAreaButtonManager playAreaButtonMan = playButtonManager.GetComponent<PlayAreaButtonManager>();
-			playAreaButtonMan.backToHomePanel();
+			playButtonManager.GetComponent<PlayAreaButtonManager>().backToHomePanel();
 		}
 	}
 
 	void addNewUser(string addeduser)
 	{
 		JsonData data = JsonMapper.ToObject(addeduser);
-		string num = string.Empty + data["no_of_player"];
-		int number_of_player = 0;
-		number_of_player=int.Parse(num);
+		int number_of_player = int.Parse(string.Empty + data["no_of_player"]);
 		string table_id = string.Empty + data["table_id"];
 		int[] playerpos = new int[number_of_player];
 		string[] playersId = new string[number_of_player];

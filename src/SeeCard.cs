@@ -68,12 +68,9 @@ public class SeeCard : MonoBehaviour
             messageText.text = "" + www.data;
             seeButton.SetActive(false);
             JSONNode response_code = JSON.Parse(www.data);
-            string card1 = ""+response_code["card_1"];
-            string card2 = ""+response_code["card_2"];
-            string card3 = "" + response_code["card_3"];
-            int cardindex1 = int.Parse(card1);
-            int cardindex2 = int.Parse(card2);
-            int cardindex3 = int.Parse(card3);
+            int cardindex1 = int.Parse("" + response_code["card_1"]);
+            int cardindex2 = int.Parse("" + response_code["card_2"]);
+            int cardindex3 = int.Parse("" + response_code["card_3"]);
 
             myCardImage[0].sprite = cardSprite[cardindex1 - 1];
             myCardImage[1].sprite = cardSprite[cardindex2 - 1];

@@ -12,8 +12,7 @@ public class ThemeChange : MonoBehaviour {
 	public GameObject themePanel;
 	public Text btnbuyorapplytext;
 	public void openThemePanel(){i=0; 
-		int status1=PlayerPrefs.GetInt (Constant.THEME_1_STATUS);
-		if (status1 == 1) {        
+		if (PlayerPrefs.GetInt (Constant.THEME_1_STATUS) == 1) {        
 			btnbuyorapplytext.text = "Apply";
 		} else {
 			btnbuyorapplytext.text = "Buy $10000";
@@ -22,24 +21,21 @@ public class ThemeChange : MonoBehaviour {
 	}
 	public void selectTheme(int index){i=index;
 		if (index == 0) {
-			int status1=PlayerPrefs.GetInt (Constant.THEME_1_STATUS);
-			if (status1 == 1) {        
+			if (PlayerPrefs.GetInt (Constant.THEME_1_STATUS) == 1) {        
 				btnbuyorapplytext.text = "Apply";
 			} else {
 				btnbuyorapplytext.text = "Buy $10000";
 			}
 		}
 		if (index == 1) {
-			int status2=PlayerPrefs.GetInt (Constant.THEME_2_STATUS);
-			if (status2 == 1) {        
+			if (PlayerPrefs.GetInt (Constant.THEME_2_STATUS) == 1) {        
 				btnbuyorapplytext.text = "Apply";
 			} else {
 				btnbuyorapplytext.text = "Buy $10000";
 			}
 		}
 		if (index == 2) {
-			int status3=PlayerPrefs.GetInt (Constant.THEME_3_STATUS);
-			if (status3 == 1) {        
+			if (PlayerPrefs.GetInt (Constant.THEME_3_STATUS) == 1) {        
 				btnbuyorapplytext.text = "Apply";
 			} else {
 				btnbuyorapplytext.text = "Buy $10000";

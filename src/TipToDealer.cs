@@ -59,8 +59,7 @@ public class TipToDealer : MonoBehaviour {
 	public void giveTip()
 	{
 		message.text = "table Id=" + CardDistribution.table_Id + " amount=" + amount;
-		CardDistribution carddistScript = carddist.GetComponent<CardDistribution> ();
-		carddistScript.tipAnimation (PlayerPrefs.GetString (Constant.FB_ID),"" +amount, 0);
+		carddist.GetComponent<CardDistribution> ().tipAnimation (PlayerPrefs.GetString (Constant.FB_ID),"" +amount, 0);
 
 		WWWForm form = new WWWForm();
 		tipPanel.SetActive (false);
