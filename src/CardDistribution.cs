@@ -235,27 +235,27 @@ public class CardDistribution : MonoBehaviour {
     }
 
     /// <summary>
-    /// Maps a player id to its table seat (0 to 4). temp walks userId only across occupied seats to
-    /// match the packed layout. It returns 0 when the id is not seated, which looks the same as the
+    /// Maps a player id to its table seat (0 to 4). userIndex walks userId only across occupied seats
+    /// to match the packed layout. It returns 0 when the id is not seated, which looks the same as the
     /// local seat.
     /// </summary>
     public int getPlayerPos(string id)
     {
-        int temp = 0;
-        int count = 0;
+        int userIndex = 0;
+        int seat = 0;
         for (int i = 0; i < 5; i++)
         {
             if (boolPosition[i] == 1)
             {
-                if (userId[temp].Equals(id))
+                if (userId[userIndex].Equals(id))
                 {
-                    count = i;
+                    seat = i;
                     break;
                 }
-                temp++;
+                userIndex++;
             }
         }
-        return count;
+        return seat;
     }
 
 
@@ -312,19 +312,19 @@ public class CardDistribution : MonoBehaviour {
         // Hides the previous seat's timer bar before currentChancePlayerpos moves to the new seat.
         loadingBar[currentChancePlayerpos].gameObject.SetActive(false);
         loadingBarsBack[currentChancePlayerpos].SetActive(false);
-        int temp = 0;
+        int userIndex = 0;
         // If id is not seated, currentChancePlayerpos keeps the previous seat.
         for (int i = 0; i < 5; i++)
         {
             if (boolPosition[i] == 1)
             {
-                if (userId[temp].Equals(id))
+                if (userId[userIndex].Equals(id))
                 {
                     currentChancePlayerpos = i;
                     break;
 
                 }
-                temp++;
+                userIndex++;
             }
 
         }
@@ -517,13 +517,13 @@ public class CardDistribution : MonoBehaviour {
         // Finds the winner's seat the same way as getPlayerPos. This block draws into cards[],
         // which holds three consecutive cards per seat at seat*3, unlike the row layout used by
         // cardsImages.
-        int temp = 0;
+        int userIndex = 0;
         messgae.text = "" + winner_id;
         for (int i = 0; i < 5; i++)
         {
             if (boolPosition[i] == 1)
             {
-                if (userId[temp].Equals(winner_id))
+                if (userId[userIndex].Equals(winner_id))
                 {
                     int j = 0;
                     //show winner card
@@ -534,17 +534,17 @@ public class CardDistribution : MonoBehaviour {
                     }
                     break;
                 }
-                temp++;
+                userIndex++;
             }
         }
         for (int u = 0; u < playerlist.Length; u++)
         {
-            temp = 0;
+            userIndex = 0;
             for (int i = 0; i < 5; i++)
             {
                 if (boolPosition[i] == 1)
                 {
-                    if (userId[temp].Equals(playerlist[u]))
+                    if (userId[userIndex].Equals(playerlist[u]))
                     {
                         // players_cards holds three cards a player, so player u's cards start at u*3.
                         int j = u * 3;
@@ -556,7 +556,7 @@ public class CardDistribution : MonoBehaviour {
                         }
                         break;
                     }
-                    temp++;
+                    userIndex++;
                 }
             }
         }
@@ -992,19 +992,19 @@ public class CardDistribution : MonoBehaviour {
     public void cardDistributeStartPos(String playerId)
     {
         messgae.text = "card dist start pos";
-        int temp = 0;
+        int userIndex = 0;
         int startpos = 0;
         for (int i = 0; i < 5; i++)
         {
             if (boolPosition[i] == 1)
             {
-                if (userId[temp].Equals(playerId))
+                if (userId[userIndex].Equals(playerId))
                 {
                     startPos = i;
                     startpos = i;
                     break;
                 }
-                temp++;
+                userIndex++;
             }
 
         }

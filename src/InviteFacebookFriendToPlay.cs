@@ -29,9 +29,9 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 	/// <summary>
 	/// Counters of this list's populations: only the first one builds rows, into the content panel.
 	/// </summary>
-	private int k=0;
+	private int friendListPopulations=0;
 	public Text messgae;
-	private int p=0;
+	private int ladderBoardPopulations=0;
 	public GameObject ladderBoardPanel;
 	public Transform laddercontent;
 	public GameObject ladderboardListButton;
@@ -50,12 +50,12 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The p argument is not read; the p field is a separate counter.
+	/// The p argument is not read.
 	/// </summary>
 	public void populateList(int p){
-		k++;
+		friendListPopulations++;
 		FriendPanel.SetActive (true);
-		if(k>1){
+		if(friendListPopulations>1){
 			return;
 		}
 		foreach (Item item in friendList1) {
@@ -84,9 +84,9 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 	}
 	//same as the above method but used for ladder board
 	public void populateLadderBoard(){
-		p++;
+		ladderBoardPopulations++;
 		ladderBoardPanel.SetActive (true);
-		if(p>1){
+		if(ladderBoardPopulations>1){
 			return;
 		}
 		foreach (Item item in friendList1) {

@@ -50,7 +50,7 @@ public class PlayAreaButtonManager : MonoBehaviour {
 	public GameObject themeChangePanel;
 	public GameObject buyPanel;
 	public GameObject learnPanel;
-	private int value;
+	private int playerInfoSeat;
 	public GameObject ladderBoard;
 	public GameObject tournament;
 	public GameObject messageChatPanel;
@@ -72,7 +72,7 @@ public class PlayAreaButtonManager : MonoBehaviour {
 	}
 	public void activePlayerInfoPanel(int index){
 		// Kept so sendMessage later targets the same seat that was opened.
-		value = index;
+		playerInfoSeat = index;
 		playerInfoPanel.SetActive (true);
 		// Index must be a valid seat in PlayerData.playerData or the lookup throws.
 		string fetchedId = PlayerData.getId (index);
@@ -110,7 +110,7 @@ public class PlayAreaButtonManager : MonoBehaviour {
 		myForm.AddField ("sender_id",PlayerPrefs.GetString(constants.Constant.FB_ID));
 		// Receiver comes from the stored seat index, not receiver_id, so it reflects the seat's
 		// current id at send time.
-		myForm.AddField ("reciver_id",PlayerData.getId (value));
+		myForm.AddField ("reciver_id",PlayerData.getId (playerInfoSeat));
 		myForm.AddField ("table_id",CardDistribution.table_Id);
 		myForm.AddField ("message",message); 
 		WWW www = new WWW (constants.WebConstantUrl.SEND_ONE_MESSAGE, myForm);

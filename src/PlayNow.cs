@@ -18,7 +18,7 @@ public class PlayNow : MonoBehaviour {
 	public Text responseText;
 
 
-	int i=0;
+	int tableRequests=0;
 
 	public Text message; 
 
@@ -448,7 +448,7 @@ public class PlayNow : MonoBehaviour {
 	/// waits 10 s only once 3 players are seated, and 2 sets no deal delay here.
 	/// </summary>
 	IEnumerator WaitForRequest (WWW www,int tablePrivateOrNot) {
-		i++;
+		tableRequests++;
 		yield return www;
 		if (www.error == null) {
 			// Ends the waiting-text loop once any reply arrives.
@@ -468,14 +468,14 @@ public class PlayNow : MonoBehaviour {
 			if (responsecode == 400) {
 				CardDistribution.tournamnet = false;
 				var resJSON=JsonMapper.ToObject(www.text);
-				int numm = int.Parse ("" + resJSON ["no_of_player"]);
+				int numberOfPlayer = int.Parse ("" + resJSON ["no_of_player"]);
 				Debug.Log("table is private or not="+tablePrivateOrNot);
 				if (tablePrivateOrNot == 3) {
 					CardDistribution.tournamnet = true;
 				}
-				int[] playerpos = new int[numm];
-				string[] playersId = new string[numm];
-				Debug.Log ("Number of player=" + numm);
+				int[] playerpos = new int[numberOfPlayer];
+				string[] playersId = new string[numberOfPlayer];
+				Debug.Log ("Number of player=" + numberOfPlayer);
 				string table_id = "" + resJSON ["table_id"];
 				int index = 0;
 				// Slots holding "0" are empty. Each occupied slot keeps its list index as the seat
@@ -485,14 +485,14 @@ public class PlayNow : MonoBehaviour {
 					if (!playerId.Equals ("0")) {
 						Debug.Log ("k=" + k);
 						// This assumes the number of non-"0" entries does not exceed no_of_player,
-						// because the arrays are sized to numm.
+						// because the arrays are sized to numberOfPlayer.
 						playersId [index] = playerId;
 						playerpos [index] = k;
 						index++;
 					}
 				}
 				CardDistribution cd = cardDistribution.GetComponent<CardDistribution> ();
-				cd.numberOfPlayer = numm;
+				cd.numberOfPlayer = numberOfPlayer;
 				cd.playerPos = playerpos;
 				cd.userId = playersId;
 				CardDistribution.table_Id = table_id;
@@ -505,8 +505,8 @@ public class PlayNow : MonoBehaviour {
 
 				if (tablePrivateOrNot == 3) {
 					CardDistribution.tournamnet=true;
-					CardDistribution.tournamentStarted = numm >= 3;
-					if (numm >= 3) {
+					CardDistribution.tournamentStarted = numberOfPlayer >= 3;
+					if (numberOfPlayer >= 3) {
 						cd.waitForCardDistribution (10);
 					}
 				}

@@ -10,7 +10,7 @@ public class Setting : MonoBehaviour
     public Sprite[] spriteimage;
     public GameObject image;
     public bool sound;
-    private int i;  //for extra purpose
+    private int soundPref;
     public GameObject playAreaGameObject;
 
     //Show setting panel
@@ -55,15 +55,15 @@ public class Setting : MonoBehaviour
         {
             sound = !sound;
             image.GetComponent<Image>().sprite=spriteimage[0];
-            i = 0;
+            soundPref = 0;
         }
         else
         {
             sound = !sound;
             image.GetComponent<Image>().sprite = spriteimage[1];
-            i = 1;
+            soundPref = 1;
         }
-        PlayerPrefs.SetInt("sound", i);
+        PlayerPrefs.SetInt("sound", soundPref);
     }
 
     void Update()

@@ -8,18 +8,18 @@ using SimpleJSON;
 public class ThemeChange : MonoBehaviour {
 	public Image themeImage,changedTheme;
 	public Sprite[] themesList;
-	private int i=0;
+	private int selectedTheme=0;
 	public GameObject themePanel;
 	public Text btnbuyorapplytext;
-	public void openThemePanel(){i=0; 
+	public void openThemePanel(){selectedTheme=0; 
 		if (PlayerPrefs.GetInt (Constant.THEME_1_STATUS) == 1) {        
 			btnbuyorapplytext.text = "Apply";
 		} else {
 			btnbuyorapplytext.text = "Buy $10000";
 		}
-		themeImage.sprite=themesList[i];themePanel.SetActive(true);
+		themeImage.sprite=themesList[selectedTheme];themePanel.SetActive(true);
 	}
-	public void selectTheme(int index){i=index;
+	public void selectTheme(int index){selectedTheme=index;
 		if (index == 0) {
 			if (PlayerPrefs.GetInt (Constant.THEME_1_STATUS) == 1) {        
 				btnbuyorapplytext.text = "Apply";
@@ -47,7 +47,7 @@ public class ThemeChange : MonoBehaviour {
 			purchase ();
 
 		} else {
-			changedTheme.sprite=themesList[i];
+			changedTheme.sprite=themesList[selectedTheme];
 		}
 	}
 	void purchase(){
@@ -68,14 +68,14 @@ public class ThemeChange : MonoBehaviour {
 			int responsecode =int.Parse(""+response_code["response_code"]);
 			if(responsecode==400)
 			{ 
-				changedTheme.sprite=themesList[i];
-				if (i == 0) {
+				changedTheme.sprite=themesList[selectedTheme];
+				if (selectedTheme == 0) {
 					PlayerPrefs.SetInt (Constant.THEME_1_STATUS, 1);
 				}
-				if (i == 1) {
+				if (selectedTheme == 1) {
 					PlayerPrefs.SetInt (Constant.THEME_2_STATUS, 1);
 				}
-				if (i == 2) {
+				if (selectedTheme == 2) {
 					PlayerPrefs.SetInt (Constant.THEME_3_STATUS, 1);
 				}
 				btnbuyorapplytext.text="Apply";
