@@ -118,12 +118,12 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 		messgae.text = "clicked to invite=" + id;
 		// Sends sender, invited player and the current table id to the private-table invite
 		// service.
-		if (id != null && !string.IsNullOrEmpty(PlayerPrefs.GetString ("fbid"))) {
-			myForm.AddField ("sender_id", PlayerPrefs.GetString ("fbid"));
+		if (id != null && !string.IsNullOrEmpty(PlayerPrefs.GetString (constants.Constant.FB_ID))) {
+			myForm.AddField ("sender_id", PlayerPrefs.GetString (constants.Constant.FB_ID));
 			myForm.AddField ("player_id", id);
 			myForm.AddField ("table_id", CardDistribution.table_Id); 
 			WWW www = new WWW (constants.WebConstantUrl.INVITE_FRIEND_TO_PLAY_IN_PRIVATE_TABLE, myForm);
-			messgae.text="service="+constants.WebConstantUrl.INVITE_FRIEND_TO_PLAY_IN_PRIVATE_TABLE+"player_id="+id+"senderid="+PlayerPrefs.GetString("fbid")+"tableid="+CardDistribution.table_Id;
+			messgae.text="service="+constants.WebConstantUrl.INVITE_FRIEND_TO_PLAY_IN_PRIVATE_TABLE+"player_id="+id+"senderid="+PlayerPrefs.GetString(constants.Constant.FB_ID)+"tableid="+CardDistribution.table_Id;
 			StartCoroutine (WaitForRequest (www));
 		} else {
 				

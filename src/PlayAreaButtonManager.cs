@@ -197,8 +197,8 @@ public class PlayAreaButtonManager : MonoBehaviour {
 		// Shows the local balance right away; the server reply overwrites it.
 		myCoinsTextOnGameSelection.text = string.Empty + CardDistribution.myCoinsAmount;
 		WWWForm myForm = new WWWForm ();
-		PlayerPrefs.SetString ("fbid", PlayerPrefs.GetString ("fbid"));
-		myForm.AddField ("player_id", PlayerPrefs.GetString ("fbid")); 
+		PlayerPrefs.SetString (constants.Constant.FB_ID, PlayerPrefs.GetString (constants.Constant.FB_ID));
+		myForm.AddField ("player_id", PlayerPrefs.GetString (constants.Constant.FB_ID)); 
 		WWW www = new WWW (constants.WebConstantUrl.EXIT_GAME, myForm);
 		StartCoroutine (WaitForRequest (www));
 	}

@@ -123,18 +123,18 @@ public class PlayNow : MonoBehaviour {
 
 	void getActiveTable(string tableType)
 	{
-		message.text="Table type="+tableType+" player id="+PlayerPrefs.GetString ("fbid");
+		message.text="Table type="+tableType+" player id="+PlayerPrefs.GetString (constants.Constant.FB_ID);
 
 		// If no player id is stored, the code returns to the login screen instead of requesting a
 		// table.
-		if (!string.IsNullOrEmpty(PlayerPrefs.GetString ("fbid"))) 
+		if (!string.IsNullOrEmpty(PlayerPrefs.GetString (constants.Constant.FB_ID))) 
 		{
 			WWWForm form = new WWWForm ();
 			CardDistribution.tableIsPrivateOrNot = 1;
-			form.AddField ("player_id", PlayerPrefs.GetString ("fbid"));
+			form.AddField ("player_id", PlayerPrefs.GetString (constants.Constant.FB_ID));
 			form.AddField ("table_type", tableType);
 			WWW www = new WWW (constants.WebConstantUrl.GET_ACTIVE_TABLE, form);
-			message.text="Table type="+tableType+" player id="+PlayerPrefs.GetString ("fbid");
+			message.text="Table type="+tableType+" player id="+PlayerPrefs.GetString (constants.Constant.FB_ID);
 			StartCoroutine (WaitForRequest (www, 1));
 		}
 		else {
@@ -391,13 +391,13 @@ public class PlayNow : MonoBehaviour {
 		currentVariation.SetActive (false);
 		CardDistribution.NO_OF_HITS_CHAGE_VARIATION=10;
 		// Tag 2 sends the selected boot amount, so the slider must be set before this call.
-		if (!string.IsNullOrEmpty(PlayerPrefs.GetString ("fbid"))) 
+		if (!string.IsNullOrEmpty(PlayerPrefs.GetString (constants.Constant.FB_ID))) 
 		{
 			WWWForm form = new WWWForm ();
 			CardDistribution.tableIsPrivateOrNot = 2;
 			form.AddField ("boot_amount", bootAmount);
 			form.AddField ("table_type", CardDistribution.TABLE_TYPE);
-			form.AddField ("player_id", PlayerPrefs.GetString ("fbid"));
+			form.AddField ("player_id", PlayerPrefs.GetString (constants.Constant.FB_ID));
 			WWW www = new WWW (constants.WebConstantUrl.PRIVATE_TABLE_PALY, form);
 
 
@@ -421,17 +421,17 @@ public class PlayNow : MonoBehaviour {
 		message.text = "Tournamnet now click";
 		currentVariation.SetActive (false);
 		CardDistribution.NO_OF_HITS_CHAGE_VARIATION=10;
-		if (!string.IsNullOrEmpty(PlayerPrefs.GetString ("fbid"))) 
+		if (!string.IsNullOrEmpty(PlayerPrefs.GetString (constants.Constant.FB_ID))) 
 		{
 			WWWForm form = new WWWForm ();
 			CardDistribution.tableIsPrivateOrNot = 1;
-			form.AddField ("player_id", PlayerPrefs.GetString ("fbid"));
+			form.AddField ("player_id", PlayerPrefs.GetString (constants.Constant.FB_ID));
 			form.AddField ("current_rs",""+currentRs); 
 			form.AddField ("entry_fee",""+entryFeeAmt); 
 			form.AddField ("buy_table",""+buyInAmt); 
 			// The server expects this exact table_type string for tournaments.
 			form.AddField ("table_type","tunamint");
-			message.text="player_id="+PlayerPrefs.GetString ("fbid")+"current_rs="+currentRs +"entry_fee="+entryFeeAmt+"buy_table="+buyInAmt;
+			message.text="player_id="+PlayerPrefs.GetString (constants.Constant.FB_ID)+"current_rs="+currentRs +"entry_fee="+entryFeeAmt+"buy_table="+buyInAmt;
 			WWW www = new WWW (constants.WebConstantUrl.TORNAMENT_PLAY_URL, form);
 
 
