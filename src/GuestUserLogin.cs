@@ -53,21 +53,21 @@ public class GuestUserLogin : MonoBehaviour {
 		if (www.error == null)                     
 		{
 			succes.text ="" + www.data;
-			JSONNode response_code = JSON.Parse(www.data);
+			JSONNode reply = JSON.Parse(www.data);
 			Debug.Log("hmmm logged in"+www.text);
-			int responsecode = int.Parse(""+response_code["response_code"]);
+			int responsecode = int.Parse(""+reply["response_code"]);
 			Debug.Log ("response code=" + responsecode);
 			// The service reports success as 400 or 403; any other code leaves the name panel
 			// open.
 			if(responsecode==400 || responsecode==403){
 				guestNamePanelGameObject.SetActive(false);
 				gameSelectionGameObject.SetActive(true);
-				string id =""+response_code["app_id"];
+				string id =""+reply["app_id"];
 				Debug.Log ("hmmmmmmmmmmmmmmm         Login success=" + id);
 				// The returned app_id is stored under the FB_ID key, so guests are later
 				// identified the same way as social sign-ins.
 				PlayerPrefs.SetString(constants.Constant.FB_ID, id);
-				CardDistribution.myCoinsAmount = int.Parse(""+response_code["coins"]);
+				CardDistribution.myCoinsAmount = int.Parse(""+reply["coins"]);
 			}
 			
 		} 

@@ -139,8 +139,8 @@ public class InviteFacebookFriendToPlay : MonoBehaviour {
 		{
 			string response =""+ www.text; 
 			messgae.text = "inv=" + response;
-			JSONNode response_code = JSON.Parse(""+www.text);
-			int responsecode = int.Parse(""+response_code["response_code"]);
+			JSONNode reply = JSON.Parse(""+www.text);
+			int responsecode = int.Parse(""+reply["response_code"]);
 			Debug.Log(response);
 			// 400 is the service's success code; any other code brings back game selection.
 			if (responsecode == 400) {

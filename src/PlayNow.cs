@@ -458,11 +458,11 @@ public class PlayNow : MonoBehaviour {
 				wait=null;
 			}
 
-			JSONNode response_code = JSON.Parse (www.data);
-			responseText.text = response_code ["response_code"];
-			Debug.Log ("hmm=="+response_code ["response_code"]);
+			JSONNode reply = JSON.Parse (www.data);
+			responseText.text = reply ["response_code"];
+			Debug.Log ("hmm=="+reply ["response_code"]);
 			Debug.Log ("hmm=="+www.text);
-			int responsecode = int.Parse ("" + response_code ["response_code"]);
+			int responsecode = int.Parse ("" + reply ["response_code"]);
 			// Only response code 400 enters the table; any other code, and any network error, logs
 			// the player out.
 			if (responsecode == 400) {

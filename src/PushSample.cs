@@ -366,11 +366,11 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 		if (www.error != null) {
 			yield break;
 		}
-		var response_code = JSON.Parse(www.data);
+		var reply = JSON.Parse(www.data);
 		Debug.Log(www.data);
 		notificationText.text=string.Empty+www.data;
-		Debug.Log("hmm=="+response_code["response_code"]);
-		int responsecode = int.Parse(string.Empty+response_code["response_code"]);
+		Debug.Log("hmm=="+reply["response_code"]);
+		int responsecode = int.Parse(string.Empty+reply["response_code"]);
 		if(responsecode== 400)
 		{
 			JsonData data = JsonMapper.ToObject(www.text);
@@ -389,9 +389,9 @@ public class PushSample : MonoBehaviour, App42NativePushListener
 					index++;
 				}
 			}
-			string tableType = string.Empty+response_code["table_type"];
+			string tableType = string.Empty+reply["table_type"];
 			CardDistribution.TABLE_TYPE = tableType;
-			int tag = int.Parse(string.Empty+response_code["tag"]);
+			int tag = int.Parse(string.Empty+reply["tag"]);
 			cd.numberOfPlayer = number_of_player;
 			cd.playerPos = playerpos;
 			cd.userId = playersId;

@@ -67,10 +67,10 @@ public class SeeCard : MonoBehaviour
             challText.text = "Chall";
             messageText.text = "" + www.data;
             seeButton.SetActive(false);
-            JSONNode response_code = JSON.Parse(www.data);
-            int cardindex1 = int.Parse("" + response_code["card_1"]);
-            int cardindex2 = int.Parse("" + response_code["card_2"]);
-            int cardindex3 = int.Parse("" + response_code["card_3"]);
+            JSONNode reply = JSON.Parse(www.data);
+            int cardindex1 = int.Parse("" + reply["card_1"]);
+            int cardindex2 = int.Parse("" + reply["card_2"]);
+            int cardindex3 = int.Parse("" + reply["card_3"]);
 
             myCardImage[0].sprite = cardSprite[cardindex1 - 1];
             myCardImage[1].sprite = cardSprite[cardindex2 - 1];

@@ -61,11 +61,11 @@ public class ThemeChange : MonoBehaviour {
 		yield return www;
 		if (www.error == null) 
 		{ 
-			var response_code=JSON.Parse(www.data);//we parse the data
+			var reply=JSON.Parse(www.data);//we parse the data
 			Debug.Log("hmmm logged in"+www.text);//we send to the console the message we got from the server
 
 
-			int responsecode =int.Parse(""+response_code["response_code"]);
+			int responsecode =int.Parse(""+reply["response_code"]);
 			if(responsecode==400)
 			{ 
 				changedTheme.sprite=themesList[selectedTheme];
