@@ -1039,8 +1039,8 @@ public class CardDistribution : MonoBehaviour {
             WWWForm variationNameForm = new WWWForm();
             variationNameForm.AddField("table_id", table_Id);
             variationNameForm.AddField("flag", NO_OF_HITS_CHAGE_VARIATION);
-            WWW variationnnsme = new WWW(WebConstantUrl.SAY_TO_VARIATION_SELECTION, variationNameForm);
-            StartCoroutine(WaitForRequest(variationnnsme));
+            WWW www = new WWW(WebConstantUrl.SAY_TO_VARIATION_SELECTION, variationNameForm);
+            StartCoroutine(WaitForRequest(www));
         }
         else
         {

@@ -29,12 +29,12 @@ public class Chatting : MonoBehaviour {
 	public void sendMessageToAll()
 	{
 		messagePanel.SetActive (false);
-		WWWForm ff=new WWWForm();
+		WWWForm form=new WWWForm();
 		// The table id comes from CardDistribution, so a table must already have been joined.
-		ff.AddField ("table_id", CardDistribution.table_Id);
-		ff.AddField ("sender_id", PlayerPrefs.GetString(constants.Constant.FB_ID));
-		ff.AddField ("message", chatText.text);
-		WWW www=new WWW(constants.WebConstantUrl.SEND_ALL_MESSAGE,ff);
+		form.AddField ("table_id", CardDistribution.table_Id);
+		form.AddField ("sender_id", PlayerPrefs.GetString(constants.Constant.FB_ID));
+		form.AddField ("message", chatText.text);
+		WWW www=new WWW(constants.WebConstantUrl.SEND_ALL_MESSAGE,form);
 		StartCoroutine (waitForReuest(www));
 	}
 	/// <summary>
