@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
-using AssemblyCSharpfirstpass;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

@@ -5,7 +5,6 @@ using System.Collections;
 using Facebook.Unity;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.push;
-using AssemblyCSharpfirstpass;
 using LitJson;
 using constants;
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using AssemblyCSharpfirstpass;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;

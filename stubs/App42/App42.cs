@@ -2,7 +2,6 @@
 // App42CallBack, App42Push). The service cannot be reached here: a push is delivered to the listener
 // registered on this device.
 using System;
-using AssemblyCSharpfirstpass;
 using com.shephertz.app42.paas.sdk.csharp.push;
 
 namespace com.shephertz.app42.paas.sdk.csharp
@@ -45,31 +44,28 @@ namespace com.shephertz.app42.paas.sdk.csharp.push
     }
 }
 
-namespace AssemblyCSharpfirstpass
+public static class App42Push
 {
-    public static class App42Push
+    static App42NativePushListener listener;
+    static string lastMessage = "";
+
+    public static void setApp42PushListener(App42NativePushListener pushListener) { listener = pushListener; }
+
+    /// <summary>Gives the listener a device token made for this device.</summary>
+    public static void registerForPush(string projectNo)
     {
-        static App42NativePushListener listener;
-        static string lastMessage = "";
+        listener?.onDeviceToken("android-" + projectNo + "-" + Environment.MachineName);
+    }
 
-        public static void setApp42PushListener(App42NativePushListener pushListener) { listener = pushListener; }
+    public static string getLastPushMessage() { return lastMessage; }
 
-        /// <summary>Gives the listener a device token made for this device.</summary>
-        public static void registerForPush(string projectNo)
-        {
-            listener?.onDeviceToken("android-" + projectNo + "-" + Environment.MachineName);
-        }
+    public static string getDeviceType() { return "android"; }
 
-        public static string getLastPushMessage() { return lastMessage; }
-
-        public static string getDeviceType() { return "android"; }
-
-        /// <summary>A push notification arriving on this device, as from the game's server.</summary>
-        public static void receivePush(string message)
-        {
-            lastMessage = message;
-            listener?.onMessage(message);
-        }
+    /// <summary>A push notification arriving on this device, as from the game's server.</summary>
+    public static void receivePush(string message)
+    {
+        lastMessage = message;
+        listener?.onMessage(message);
     }
 }
 
