@@ -63,7 +63,7 @@ public class PlayNow : MonoBehaviour {
 	public GameObject switchTablePanel;
 	// Use this for initialization
 	public void Start () {
-		// Twenty slider steps give values k/19, which map onto the xc tiers used by the slider
+		// Twenty slider steps give values k/19, which map onto the tiers used by the slider
 		// handlers.
 		scroll.numberOfSteps=20;
 	}
@@ -111,8 +111,8 @@ public class PlayNow : MonoBehaviour {
 	IEnumerator waiting()
 	{
 		string[] waitstring={"Connecting with People", "Retreiving active table", "Collecting Data" };
-		int ii=UnityEngine.Random.Range (0, waitstring.Length);
-		waitingText.text = "" + waitstring [ii];
+		int index=UnityEngine.Random.Range (0, waitstring.Length);
+		waitingText.text = "" + waitstring [index];
 		yield return new WaitForSeconds (2f);
 		if(wait!=null)
 		{
@@ -159,7 +159,7 @@ public class PlayNow : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Maps the slider to a boot tier: xc = (int)(value*100)/5, range 0..20. For example, 0.37
+	/// Maps the slider to a boot tier: tier = (int)(value*100)/5, range 0..20. For example, 0.37
 	/// gives 37, then 7, then boot 250, pot limit 256000 and max bet 32000.
 	/// </summary>
 	public void scrollValueChanged()
@@ -173,86 +173,86 @@ public class PlayNow : MonoBehaviour {
 			k--;
 		}
 		Mathf.Round (current);
-		int xx = (int)(current * 100);
-		int xc = xx / 5;
-		if(xc==0)
+		int percent = (int)(current * 100);
+		int tier = percent / 5;
+		if(tier==0)
 		{
 			bootAmount=2;
 		}
-		if(xc==1)
+		if(tier==1)
 		{
 			bootAmount=5;
 		}
-		if(xc==2)
+		if(tier==2)
 		{
 			bootAmount=10;
 		}
-		if(xc==3)
+		if(tier==3)
 		{
 			bootAmount=20;
 		}
-		if(xc==4)
+		if(tier==4)
 		{
 			bootAmount=50;
 		}
-		if(xc==5)
+		if(tier==5)
 		{
 			bootAmount=70;
 		}
-		if(xc==6)
+		if(tier==6)
 		{
 			bootAmount=100;
 		}
-		if(xc==7)
+		if(tier==7)
 		{
 			bootAmount=250;
 		}
-		if(xc==8)
+		if(tier==8)
 		{
 			bootAmount=500;
 		}
-		if(xc==9)
+		if(tier==9)
 		{
 			bootAmount=1000;
 		}
-		if(xc==10)
+		if(tier==10)
 		{
 			bootAmount=2000;
 		}
-		if(xc==11)
+		if(tier==11)
 		{
 			bootAmount=2500;
 		}
-		if(xc==12)
+		if(tier==12)
 		{
 			bootAmount=5000;
 		}
-		if(xc==13)
+		if(tier==13)
 		{
 			bootAmount=10000;
 		}
-		if(xc==14)
+		if(tier==14)
 		{
 			bootAmount=15000;
 		}
-		if(xc==15)
+		if(tier==15)
 		{
 			bootAmount=25000;
 		}
-		if(xc==16)
+		if(tier==16)
 		{
 			bootAmount=50000;
 		}
-		if(xc==17)
+		if(tier==17)
 		{
 			bootAmount=100000;
 		}
-		if(xc==18)
+		if(tier==18)
 		{
 			bootAmount=200000;
 		}
-		// xc 19 matches no branch, so bootAmount keeps its previous value.
-		if(xc==20)
+		// tier 19 matches no branch, so bootAmount keeps its previous value.
+		if(tier==20)
 		{
 			bootAmount=500000;
 		}
@@ -271,7 +271,7 @@ public class PlayNow : MonoBehaviour {
 		tournamentPanel.SetActive (true);
 	}
 	/// <summary>
-	/// Three tiers: xc 0..6 gives fee 400, buy-in 10000, rs 10; 7..14 gives 4000, 100000, 100;
+	/// Three fee levels: tier 0..6 gives fee 400, buy-in 10000, rs 10; 7..14 gives 4000, 100000, 100;
 	/// 15..20 gives 20000, 500000, 500.
 	/// </summary>
 	public void scrollValueChangedOnTournment()
@@ -286,86 +286,86 @@ public class PlayNow : MonoBehaviour {
 			k--;
 		}
 		Mathf.Round (current);
-		int xx = (int)(current * 100);
-		int xc = xx / 5;
-		if(xc==0)
+		int percent = (int)(current * 100);
+		int tier = percent / 5;
+		if(tier==0)
 		{
 			entryFeeAmt = 400;buyInAmt=10000;currentRs = 10;
 		}
-		if(xc==1)
+		if(tier==1)
 		{
 			entryFeeAmt = 400;buyInAmt=10000;currentRs = 10;
 		}
-		if(xc==2)
+		if(tier==2)
 		{
 			entryFeeAmt = 400;buyInAmt=10000;currentRs = 10;
 		}
-		if(xc==3)
+		if(tier==3)
 		{
 			entryFeeAmt = 400;buyInAmt=10000;currentRs = 10;
 		}
-		if(xc==4)
+		if(tier==4)
 		{
 			entryFeeAmt = 400;buyInAmt=10000;currentRs = 10;
 		}
-		if(xc==5)
+		if(tier==5)
 		{
 			entryFeeAmt = 400;buyInAmt=10000;currentRs = 10;
 		}
-		if(xc==6)
+		if(tier==6)
 		{
 			entryFeeAmt = 400;buyInAmt=10000;currentRs = 10;
 		}
-		if(xc==7)
+		if(tier==7)
 		{
 			entryFeeAmt = 4000;buyInAmt=100000;currentRs = 100;
 		}
-		if(xc==8)
+		if(tier==8)
 		{
 			entryFeeAmt = 4000;buyInAmt=100000;currentRs = 100;
 		}
-		if(xc==9)
+		if(tier==9)
 		{
 			entryFeeAmt = 4000;currentRs = 100;buyInAmt=100000;
 		}
-		if(xc==10)
+		if(tier==10)
 		{
 			entryFeeAmt = 4000;currentRs = 100;buyInAmt=100000;
 		}
-		if(xc==11)
+		if(tier==11)
 		{
 			entryFeeAmt = 4000;currentRs = 100;buyInAmt=100000;
 		}
-		if(xc==12)
+		if(tier==12)
 		{
 			entryFeeAmt = 4000;currentRs = 100;buyInAmt=100000;
 		}
-		if(xc==13)
+		if(tier==13)
 		{
 			entryFeeAmt = 4000;currentRs = 100;buyInAmt=100000;
 		}
-		if(xc==14)
+		if(tier==14)
 		{
 			entryFeeAmt = 4000;currentRs = 100;buyInAmt=100000;
 		}
-		if(xc==15)
+		if(tier==15)
 		{
 			entryFeeAmt = 20000;currentRs = 500;buyInAmt=500000;
 		}
-		if(xc==16)
+		if(tier==16)
 		{
 			entryFeeAmt = 20000;currentRs = 500;buyInAmt=500000;
 		}
-		if(xc==17)
+		if(tier==17)
 		{
 			entryFeeAmt = 20000;currentRs = 500;buyInAmt=500000;
 		}
-		if(xc==18)
+		if(tier==18)
 		{
 			entryFeeAmt = 20000;currentRs = 500;buyInAmt=500000;
 		}
-		// As with boot amounts, xc 19 leaves all three values unchanged.
-		if(xc==20)
+		// As with boot amounts, tier 19 leaves all three values unchanged.
+		if(tier==20)
 		{
 			entryFeeAmt = 20000;currentRs = 500;buyInAmt=500000;
 		}
